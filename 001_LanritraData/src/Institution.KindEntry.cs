@@ -1,0 +1,24 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace Lanritra.Data
+{
+    partial class Institution
+    {
+        /// <summary>
+        /// One row per kind an institution has; the composite key lets an institution hold several
+        /// kinds but each kind only once.
+        /// </summary>
+        [Table("InstitutionKinds")]
+        public class KindEntry
+        {
+            [Required]
+            [Key, Column(Order = 0)]
+	        public int InstitutionId { get; set; }
+
+            [Required]
+            [Key, Column(Order = 1)]
+	        public InstitutionKind InstitutionType { get; set; }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace Lanritra.Data.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class AwardEventSourceKey : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(AwardEventSourceKey));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201511111940160_AwardEventSourceKey"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace Lanritra.Data.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+
+    [GeneratedCode("EntityFramework.Migrations", "6.1.0-30225")]
+    public sealed partial class EnlargeSourceKey1 : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(EnlargeSourceKey1));
+
+        string IMigrationMetadata.Id {
+            get { return "201406232249199_EnlargeSourceKey1"; }
+        }
+
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

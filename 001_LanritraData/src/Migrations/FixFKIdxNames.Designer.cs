@@ -1,0 +1,24 @@
+namespace Lanritra.Data.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Infrastructure.Annotations;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Builders;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Data.Entity.Migrations.Model;
+    using System.Data.Entity.Migrations.Utilities;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.0-30225")]
+    public sealed partial class FixFKIdxNames : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(FixFKIdxNames));
+        
+        string IMigrationMetadata.Id => "201405212309236_FixFKIdxNames"
+                                        ;
+        
+        string IMigrationMetadata.Source => null;
+
+        string IMigrationMetadata.Target => Resources.GetString("Target");
+    }
+}

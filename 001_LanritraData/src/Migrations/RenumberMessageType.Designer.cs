@@ -1,0 +1,28 @@
+namespace Lanritra.Data.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class RenumberMessageType : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(RenumberMessageType));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201510271710113_RenumberMessageType"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

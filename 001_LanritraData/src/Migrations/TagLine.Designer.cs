@@ -1,0 +1,28 @@
+namespace Lanritra.Data.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.0.1-21010")]
+    public sealed partial class TagLine : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(TagLine));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201310242311223_TagLine"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace Lanritra.Data.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class deliverySenderEntityRequired : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(deliverySenderEntityRequired));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201604140055276_deliverySenderEntityRequired"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

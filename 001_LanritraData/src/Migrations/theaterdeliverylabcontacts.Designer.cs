@@ -1,0 +1,26 @@
+using System.CodeDom.Compiler;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Infrastructure;
+using System.Resources;
+namespace Lanritra.Data.Migrations
+{
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class theaterdeliverylabcontacts : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(theaterdeliverylabcontacts));
+        string IMigrationMetadata.Id
+        {
+            get { return "201610102235476_theaterdeliverylabcontacts"; }
+        }
+
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

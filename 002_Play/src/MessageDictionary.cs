@@ -1,0 +1,10 @@
+namespace Play
+{
+    /// <summary>
+    /// Holds no state; only its default constructor is defined.
+    /// </summary>
+    class MessageDictionary
+    {
+        public MessageDictionary() { }
+    }
+}
