@@ -1,0 +1,11 @@
+namespace Utils.Schemas.SMPTE.DCST
+{
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.smpte-ra.org/schemas/428-7/2007/DCST")]
+    public enum FontTypeWeight
+    {
+        bold,
+
+        normal,
+    }
+}

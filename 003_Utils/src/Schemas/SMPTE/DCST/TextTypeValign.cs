@@ -1,0 +1,13 @@
+namespace Utils.Schemas.SMPTE.DCST
+{
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.smpte-ra.org/schemas/428-7/2007/DCST")]
+    public enum TextTypeValign
+    {
+        top,
+
+        center,
+
+        bottom,
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Xml.Serialization;
+
+namespace Utils.Schemas.xenc_schema
+{
+    [XmlType(Namespace = "http://www.w3.org/2001/04/xmlenc#")]
+    [XmlRootAttribute("EncryptedData", Namespace = "http://www.w3.org/2001/04/xmlenc#", IsNullable = false)]
+    [Serializable]
+    public class EncryptedDataType : EncryptedType
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Xml.Serialization;
+
+namespace Utils.Schemas.xmldsig_core_schema
+{
+    [XmlType(Namespace = "http://www.w3.org/2000/09/xmldsig#")]
+    [Serializable]
+    public class SignatureValueType
+    {
+        [XmlText(DataType = "base64Binary")]
+        public byte[] Value { get; set; }
+
+        [XmlAttribute(DataType = "ID")]
+        public string Id { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Xml.Serialization;
+
+namespace Utils.Schemas.xmldsig_core_schema
+{
+    [XmlType(Namespace = "http://www.w3.org/2000/09/xmldsig#")]
+    [XmlRootAttribute("Transform", Namespace = "http://www.w3.org/2000/09/xmldsig#", IsNullable = false)]
+    [Serializable]
+    public class TransformType
+    {
+        [XmlAttribute(DataType = "anyURI")]
+        public string Algorithm { get; set; }
+    }
+}
