@@ -147,6 +147,7 @@ namespace Tests.Utils
                          + "</DCinemaSecurityMessage>";
 
             ETM.DCinemaSecurityMessageType kdm = (ETM.DCinemaSecurityMessageType) Read(typeof(ETM.DCinemaSecurityMessageType), xml);
+            // The XmlElement member receives the one element inside RequiredExtensions.
             XmlElement elExt = kdm.AuthenticatedPublic.RequiredExtensions;
             KDM.KDMRequiredExtensionsType ext = (KDM.KDMRequiredExtensionsType) new XmlSerializer(typeof(KDM.KDMRequiredExtensionsType)).Deserialize(new XmlNodeReader(elExt));
 
