@@ -79,7 +79,7 @@ namespace Utils {
       /// never calls setter. Every later change rewrites the whole string and leaves out pairs with
       /// blank values.
       /// </summary>
-      public static ObservableDictionary<string, string> CreateObservableMap(string value, Action<string> setter) {
+      public static ObservableDictionary<string, string> CreateObservableMap(this string value, Action<string> setter) {
          var map = new ObservableDictionary<string, string>(new Dictionary<string, string>());
          if (!string.IsNullOrWhiteSpace(value)) map.AddRange(HttpUtility.ParseQueryString(value).AllPairs());
          map.CollectionChanged += (sender, e) => setter(map.Where(p => !string.IsNullOrWhiteSpace(p.Value)).ToQueryString());

@@ -186,6 +186,10 @@ namespace Utils
         public static Action Action(Action action) => action;
         public static Func<T,A0> Func<T, A0>(Func<T, A0> func) => func;
         public static Expression<Func<T, A0>> Expr<T, A0>(Expression<Func<T, A0>> expr) => expr;
+        /// <summary>
+        /// The same for a lambda already typed, called as an extension: expr.Expr().
+        /// </summary>
+        public static TExpr Expr<TExpr>(this TExpr expr) where TExpr : LambdaExpression => expr;
 		#endregion
 
 		#region misc

@@ -1,0 +1,10 @@
+namespace Utils.RazorEngine
+{
+    /// <summary>
+    /// Nothing in this namespace is used; callers import it, and a namespace exists in the
+    /// assembly only while it holds a type.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
