@@ -100,6 +100,7 @@ namespace Utils
 
         public string DownloadFile(Uri address, string fileName = null, TimeSpan? tsCache = null)
         {
+            if (fileName == null) fileName = GetTempPath(address.AbsoluteUri);
             if (!IsCached(fileName, tsCache))
                 base.DownloadFile(address, fileName);
             return fileName;

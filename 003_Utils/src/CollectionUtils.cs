@@ -97,7 +97,7 @@ namespace Utils {
 
       public static bool TrySet<TKey, TValue>(this IDictionary<TKey, TValue> @this, TKey key, TValue value) {
          var fChanged = !@this.TryGetValue(key, out var current);
-         if (fChanged) fChanged = !Equals(current, value);
+         if (!fChanged) fChanged = !Equals(current, value);
          @this[key] = value;
          return fChanged;
       }

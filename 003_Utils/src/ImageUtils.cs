@@ -153,7 +153,7 @@ namespace Utils {
 		}
 
 		public static void SaveJpeg(this Image img, string strFilename, long quality) {
-			using (FileStream fileStream = File.OpenWrite(strFilename)) {
+			using (FileStream fileStream = File.Create(strFilename)) {
 				(img as Image).SaveJpeg(fileStream, quality);
 			}
 		}
@@ -195,28 +195,26 @@ namespace Utils {
 
 		public static ImageCodecInfo DetectCodec(Stream stream) {
 			int offset = 0;
-			ImageCodecInfo[] codecs = ImageCodecInfo.GetImageDecoders();
+			// One entry per signature, so a codec with several (GIF87a/GIF89a, II/MM TIFF) stays live
+			// while any one of them still matches.
+			Tuple<ImageCodecInfo, int>[] codecs = ImageCodecInfo.GetImageDecoders().SelectMany(codec => Enumerable.Range(0, codec.SignaturePatterns.Length).Select(possi => Tuple.Create(codec, possi))).ToArray();
 			int codecsCount = codecs.Length;
 			while (codecsCount > 0) {
 				int readByte = stream.ReadByte();
 				if (readByte == -1) return null;
-				// Walks backwards so that a codec swapped in from the end of the live range has
+				// Walks backwards so that a signature swapped in from the end of the live range has
 				// already been checked for this byte.
 				for (int c = codecsCount - 1; c >= 0; c--) {
-					ImageCodecInfo codec = codecs[c];
-					for (int possi = 0; possi < codec.SignaturePatterns.Length; possi++) {
-						byte[] mask = codec.SignatureMasks[possi];
-						byte[] pattern = codec.SignaturePatterns[possi];
-						// Once a codec's pattern has been matched through its full length, that
-						// codec is returned.
-						if (offset >= pattern.Length) return codec;
-						if ((readByte & mask[offset]) != pattern[offset]) {
-							// Drops a mismatching codec by swapping in the last live one and
-							// shrinking the count; the order of the array is not kept.
-							codecs[c] = codecs[--codecsCount];
-							break;
-						}
-					}
+					ImageCodecInfo codec = codecs[c].Item1;
+					int possi = codecs[c].Item2;
+					byte[] mask = codec.SignatureMasks[possi];
+					byte[] pattern = codec.SignaturePatterns[possi];
+					// Once a codec's pattern has been matched through its full length, that
+					// codec is returned.
+					if (offset >= pattern.Length) return codec;
+					// Drops a mismatching signature by swapping in the last live one and
+					// shrinking the count; the order of the array is not kept.
+					if ((readByte & mask[offset]) != pattern[offset]) codecs[c] = codecs[--codecsCount];
 				}
 				offset++;
 			}

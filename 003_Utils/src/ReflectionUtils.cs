@@ -178,7 +178,7 @@ namespace Utils
         }
 
         private static readonly Dictionary<PropertyInfo, Func<object, object>> __mapPropertyGetters = new Dictionary<PropertyInfo, Func<object, object>>();
-        private static readonly Dictionary<int, Action<object, object>> __mapPropertySetters = new Dictionary<int, Action<object, object>>();
+        private static readonly Dictionary<PropertyInfo, Action<object, object>> __mapPropertySetters = new Dictionary<PropertyInfo, Action<object, object>>();
 
         public static Func<object, object> GetGetter(this PropertyInfo propertyInfo)
         {
@@ -202,14 +202,13 @@ namespace Utils
 
         public static void SetValue2<TValue>(this PropertyInfo propertyInfo, object o, object value)
         {
-            int token = propertyInfo.MetadataToken;
-            if (!__mapPropertySetters.TryGetValue(token, out var setter))
+            if (!__mapPropertySetters.TryGetValue(propertyInfo, out var setter))
             {
                 ParameterExpression instance = Expression.Parameter(typeof(object), "i");
                 ParameterExpression argument = Expression.Parameter(typeof(object), "a");
                 MethodCallExpression setterCall = Expression.Call(Expression.Convert(instance, propertyInfo.DeclaringType), propertyInfo.GetSetMethod(), Expression.Convert(argument, propertyInfo.PropertyType));
                 setter = Expression.Lambda<Action<object, object>>(setterCall, instance, argument).Compile();
-                __mapPropertySetters[token] = setter;
+                __mapPropertySetters[propertyInfo] = setter;
             }
             setter(o, value);
         }
