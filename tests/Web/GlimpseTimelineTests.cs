@@ -1,0 +1,38 @@
+using System.Diagnostics;
+using System.Linq;
+using Glimpse.Core.Extensibility;
+using Glimpse.Core.Framework;
+using Utils;
+using Xunit;
+
+namespace Tests.Web
+{
+    public class GlimpseTimelineTests
+    {
+        [Fact]
+        public void CaptureIsNullWithoutTimerAndPublishesTheEventWithOne()
+        {
+            var broker = new MessageBroker();
+            GlimpseConfiguration.MessageBroker = broker;
+            GlimpseConfiguration.TimerStrategy = null;
+            Assert.Null(GlimpseTimeline.Capture("no timer"));
+
+            var stopwatch = Stopwatch.StartNew();
+            GlimpseConfiguration.TimerStrategy = () => new ExecutionTimer(stopwatch);
+            try
+            {
+                using (GlimpseTimeline.Capture("query"))
+                    Assert.Empty(broker.Messages);
+            }
+            finally
+            {
+                GlimpseConfiguration.TimerStrategy = null;
+                GlimpseConfiguration.MessageBroker = null;
+            }
+
+            var message = Assert.IsAssignableFrom<ITimelineMessage>(broker.Messages.Single());
+            Assert.Equal("query", message.EventName);
+            Assert.True(message.Offset + message.Duration <= stopwatch.Elapsed);
+        }
+    }
+}
