@@ -61,13 +61,20 @@ namespace Play
             public string EmailAddress { get; set; }
         }
 
-        public static void DCP()
+        public static void Main(string[] args)
+        {
+            if (args.Length > 0)
+                DCP(args[0]);
+            else
+                DCP();
+        }
+
+        public static void DCP(string packingListPath = @"\\fileserver.example\public\DCPs\BBB-VAR-CQJ2K_TST-2_C_EN-EN_INT-AA_51_2K_UPG_20111219_DSPL_OV")
         {
             // Passes every schema type to each serializer so derived and cross-namespace types
             // resolve during deserialization.
             Type[] rgTypes = typeof (Utils.Schemas.SiteList.SiteList).Assembly.GetTypes().Where(t => (t.Namespace != null) && t.Namespace.StartsWith("Utils.Schemas.")).ToArray();
 
-            string packingListPath = @"\\fileserver.example\public\DCPs\BBB-VAR-CQJ2K_TST-2_C_EN-EN_INT-AA_51_2K_UPG_20111219_DSPL_OV";
             string path = Path.Combine(packingListPath, "ASSETMAP.xml");
             if (File.Exists(path))
             {
@@ -121,6 +128,7 @@ namespace Play
                                                 // Takes the first reel only; an empty reel list
                                                 // throws here.
                                                 List<GenericAssetType> okay = cpl.ReelList[0].AssetList;
+                                                Debug.WriteLine($"CompositionPlaylist {cpl.Id}: {okay.Count} assets in the first reel");
                                             }
                                         }
                                     }
@@ -173,6 +181,7 @@ namespace Play
                                             {
                                                 Utils.Schemas.INTEROP.CPL.CompositionPlaylistType cpl = xsCpl.Deserialize(reader);
                                                 List<Utils.Schemas.INTEROP.CPL.GenericAssetType> okay = cpl.ReelList[0].AssetList;
+                                                Debug.WriteLine($"CompositionPlaylist {cpl.Id}: {okay.Count} assets in the first reel");
                                             }
                                         }
                                     }
