@@ -329,7 +329,7 @@ namespace Utils
                     {"Length", "0"}
                 };
                 var results = wc.DownloadJson("https://cinando.com/en/People/SearchPeople", qs);
-                foreach (var res in (IEnumerable)results.results)
+                foreach (dynamic res in (IEnumerable)results.results)
                 {
                     yield return new PersonDetails()
                     {

@@ -121,13 +121,13 @@ namespace Utils
             return @this.Encoding.GetString(r);
         }
 
-        public static object DownloadJson(this WebClient @this, string url)
+        public static dynamic DownloadJson(this WebClient @this, string url)
         {
             var t = @this.DownloadString(url);
             return Json.Decode(t);
         }
 
-        public static object DownloadJson(this WebClient @this, string url, NameValueCollection form)
+        public static dynamic DownloadJson(this WebClient @this, string url, NameValueCollection form)
         {
             var t = DownloadString(@this, url, form);
             return Json.Decode(t);
