@@ -20,7 +20,8 @@ namespace Utils
 {
     public static class Cinando
     {
-        private const string CinandoUrl = "https://cinando.com";
+        private static readonly string CinandoUrl = System.Configuration.ConfigurationManager.AppSettings["CinandoUrl"] ?? "https://cinando.com";
+        private static readonly string CinandoApiUrl = System.Configuration.ConfigurationManager.AppSettings["CinandoApiUrl"] ?? "https://{0}.cinando.com/Services.ashx";
         public const string CinandoKey = "YOUR_CINANDO_KEY";
         public const string CinandoPartner = "YOUR_PARTNER_ID";
         public const string CinandoIV = "YOUR_CINANDO_IV_";
@@ -206,7 +207,7 @@ namespace Utils
                     {"SortColumn", "name"},
                     {"SortDir", "asc"},
                 };
-                var results = wc.DownloadJson("https://cinando.com/en/People/SearchPeople", qs);
+                var results = wc.DownloadJson(CinandoUrl + "/en/People/SearchPeople", qs);
                 var r = results.actionLink as string;
                 if (r == null || !r.EndsWith("/Staff")) return null;
                 return r.TrimEnd("/Staff");
@@ -328,7 +329,7 @@ namespace Utils
                     {"SortDir", "asc"},
                     {"Length", "0"}
                 };
-                var results = wc.DownloadJson("https://cinando.com/en/People/SearchPeople", qs);
+                var results = wc.DownloadJson(CinandoUrl + "/en/People/SearchPeople", qs);
                 foreach (dynamic res in (IEnumerable)results.results)
                 {
                     yield return new PersonDetails()
@@ -387,7 +388,7 @@ namespace Utils
             qs["projects"] = "1";
             qs["nbresults"] = "100";
             qs["role"] = "all";
-            qs["pastfilms "] =  "1";
+            qs["pastfilms"] =  "1";
 
             string resp = Query(qs);
             if (resp != "No data found")
@@ -497,7 +498,7 @@ namespace Utils
                 }
             }
 
-            var doc = wc.DownloadWebPage("https://cinando.com/", null, TimeSpan.Zero);
+            var doc = wc.DownloadWebPage(CinandoUrl + "/", null, TimeSpan.Zero);
             var values = new NameValueCollection();
             foreach (string fieldName in _rgstrLoginFields) {
                 var input = doc.DocumentNode.QuerySelector("input[name='" + fieldName + "']");
@@ -510,7 +511,7 @@ namespace Utils
             values["Email"] = "contact@partner.example";
             values["Password"] = "YOUR_PASSWORD";
 
-            string strResult = wc.UploadValues("https://cinando.com/", values).ToUTF8String();
+            string strResult = wc.UploadValues(CinandoUrl + "/", values).ToUTF8String();
             _cookies = wc.Cookies.GetCookies(new Uri(CinandoUrl));
             return wc;
         }
@@ -533,7 +534,7 @@ namespace Utils
             using (var wc = new WebClient())
             {
                 wc.Encoding = Encoding.UTF8;
-                return wc.DownloadString("https://" + strBase + ".cinando.com/Services.ashx?" + qs.ToQueryString());
+                return wc.DownloadString(String.Format(CinandoApiUrl, strBase) + "?" + qs.ToQueryString());
             }
         }
 
