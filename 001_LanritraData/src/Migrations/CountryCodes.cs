@@ -17,7 +17,7 @@ namespace Lanritra.Data.Migrations
         {
             // Renaming rather than dropping keeps the existing code values, now under Code2.
             RenameColumn("dbo.AddressCountries", "Code", "Code2");
-            AddColumn("dbo.AddressCountries", "Code3", c => c.String(maxLength: 3, fixedLength: true, isMaxLength: false));
+            AddColumn("dbo.AddressCountries", "Code3", c => c.String(maxLength: 3, fixedLength: true));
         }
         
         public override void Down()
