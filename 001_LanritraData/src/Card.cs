@@ -1,6 +1,6 @@
 using System;
 using System.Linq.Expressions;
-using Lanritra.Utils;
+using Utils;
 using Utils;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using Lanritra.Models;
 using Lanritra.Models.Data;
 using LinqKit;
+using LinqKit.Core;
 using Utils;
 
 namespace Lanritra.Data
@@ -92,7 +93,7 @@ namespace Lanritra.Data
     {
       // Gathers the users listed as entity administrators and the creators, with Union removing
       // users found both ways.
-      return query.FetchRelated(db, e => e.EntityAdmins)
+      return query.FetchRelated(db, e => e.EntityAdmins).SelectMany(rg => rg)
         .FetchRelated(db, ea => ea.User)
         .Union(query.FetchRelated(db, e => e.Creator));
     }

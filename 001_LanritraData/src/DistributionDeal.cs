@@ -33,7 +33,7 @@ namespace Lanritra.Data
         /// Open means not cancelled, completed or lapsed without paperwork.
         /// </summary>
         public static readonly Expression<Func<DistributionDeal, bool>> IsOpenExpr = deal =>
-        deal.Status != LicenseStatus.Canceled &&
+        deal.Status != LicenseStatus.Cancelled &&
         deal.Status != LicenseStatus.Completed &&
         deal.Status != LicenseStatus.ExpiredWithoutPaperwork;
 
@@ -42,7 +42,7 @@ namespace Lanritra.Data
         /// escrowed money blocks deletion.
         /// </summary>
         public static readonly Expression<Func<DistributionDeal, bool>> CanDeleteExpr = deal =>
-        deal.Status != LicenseStatus.Canceled &&
+        deal.Status != LicenseStatus.Cancelled &&
         deal.Status != LicenseStatus.Completed &&
         deal.Status != LicenseStatus.MoneySentToEscrowNullReceivingAccount;
 
@@ -51,8 +51,8 @@ namespace Lanritra.Data
         /// closed or money is in escrow.
         /// </summary>
         public static readonly Expression<Func<DistributionDeal, bool>> IsEligibleForOfferExpr = deal =>
-        deal.Status != LicenseStatus.Canceled &&
-        deal.Status != LicenseStatus.Offered &&
+        deal.Status != LicenseStatus.Cancelled &&
+        deal.Status != LicenseStatus.OfferPending &&
         deal.Status != LicenseStatus.Completed &&
         deal.Status != LicenseStatus.MoneySentToEscrowNullReceivingAccount &&
         deal.Status != LicenseStatus.OfferCountered &&

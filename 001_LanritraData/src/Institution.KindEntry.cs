@@ -10,7 +10,7 @@ namespace Lanritra.Data
         /// kinds but each kind only once.
         /// </summary>
         [Table("InstitutionKinds")]
-        public class KindEntry
+        public class InstitutionKind
         {
             [Required]
             [Key, Column(Order = 0)]
@@ -18,7 +18,9 @@ namespace Lanritra.Data
 
             [Required]
             [Key, Column(Order = 1)]
-	        public InstitutionKind InstitutionType { get; set; }
+	        public InstitutionType InstitutionType { get; set; }
+
+            public virtual Institution Institution { get; set; }
         }
     }
 }

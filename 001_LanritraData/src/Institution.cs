@@ -16,7 +16,7 @@ namespace Lanritra.Data
 	/// the entity type.
 	/// </summary>
 	[Table("Entities_Institution")]
-	public class Institution : Entity, IAddress
+	public partial class Institution : Entity, IAddress
 	{
 		public Institution()
 		{

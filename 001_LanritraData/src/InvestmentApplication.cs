@@ -19,9 +19,9 @@ namespace Lanritra.Data
         /// </summary>
         protected static readonly VirtualCollection[] __rgVirtualConnections =
             Application.__rgVirtualConnections.Concat( new[] {
-                VirtualCollection.Create<InvestmentApplication>( a => a.DistributionContractCollection, "Distribution Contract", CollectionType.Document, isOptional: true ),
-                VirtualCollection.Create<InvestmentApplication>( a => a.ShootingScheduleCollection, "Shooting Schedule", CollectionType.Document, isOptional: true ),
-                VirtualCollection.Create<InvestmentApplication>( a => a.IncDocsCollection, "Documents of Incorporation", CollectionType.Document, isOptional: true ),
+                VirtualCollection.Create<InvestmentApplication>( a => a.DistributionContractCollection, "Distribution Contract", CollectionType.Document, fPrivate: true ),
+                VirtualCollection.Create<InvestmentApplication>( a => a.ShootingScheduleCollection, "Shooting Schedule", CollectionType.Document, fPrivate: true ),
+                VirtualCollection.Create<InvestmentApplication>( a => a.IncDocsCollection, "Documents of Incorporation", CollectionType.Document, fPrivate: true ),
             }).ToArray();
 
         public virtual Collection    DistributionContractCollection    { get; set; }

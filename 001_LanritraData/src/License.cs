@@ -305,27 +305,27 @@ namespace Lanritra.Data
         /// Cancelled, payment-sent and expired licences are closed. All other statuses count as
         /// open.
         /// </summary>
-        public static readonly Expression<Func<License, bool>> IsOpenExpr = e => e.Status != LicenseStatus.Canceled && e.Status != LicenseStatus.StatusPaymentSent && e.Status != LicenseStatus.Expired;
+        public static readonly Expression<Func<License, bool>> IsOpenExpr = e => e.Status != LicenseStatus.Cancelled && e.Status != LicenseStatus.MoneySentToEscrow && e.Status != LicenseStatus.Expired;
         /// <summary>
         /// Once payment has been sent or approved, or the licence is cancelled, it can no longer be
         /// deleted.
         /// </summary>
-        public static readonly Expression<Func<License, bool>> CanDeleteExpr = e => e.Status != LicenseStatus.Canceled && e.Status != LicenseStatus.StatusPaymentSent && e.Status != LicenseStatus.StatusPaymentApproved;
+        public static readonly Expression<Func<License, bool>> CanDeleteExpr = e => e.Status != LicenseStatus.Cancelled && e.Status != LicenseStatus.MoneySentToEscrow && e.Status != LicenseStatus.MoneyTransferred;
 
         /// <summary>
         /// New offers are blocked from approval onward, and on cancellation.
         /// </summary>
-        public static readonly Expression<Func<License, bool>> IsEligibleForOfferExpr = e => e.Status != LicenseStatus.Canceled &&
+        public static readonly Expression<Func<License, bool>> IsEligibleForOfferExpr = e => e.Status != LicenseStatus.Cancelled &&
             e.Status != LicenseStatus.MaterialSent &&
-            e.Status != LicenseStatus.StatusPaymentSent &&
-            e.Status != LicenseStatus.StatusPaymentApproved &&
+            e.Status != LicenseStatus.MoneySentToEscrow &&
+            e.Status != LicenseStatus.MoneyTransferred &&
             e.Status != LicenseStatus.OfferApproved &&
             e.Status != LicenseStatus.PaperworkUploaded;
 
         /// <summary>
         /// Reports are accepted only after material is received, and still after expiry.
         /// </summary>
-        public static readonly Expression<Func<License, bool>> IsEligibleForReportExpr = e => e.Status == LicenseStatus.MaterialReceived || e.Status == LicenseStatus.Expired;
+        public static readonly Expression<Func<License, bool>> IsEligibleForReportExpr = e => e.Status == LicenseStatus.MaterialAccepted || e.Status == LicenseStatus.Expired;
 
         /// <summary>
         /// Payment stays valid until one year after DateExpires. A licence that expired 11 months

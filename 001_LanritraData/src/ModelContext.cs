@@ -16,6 +16,8 @@ using System.Net.Mail;
 using System.Text.RegularExpressions;
 using System.Transactions;
 using System.Web;
+using LinqKit;
+using LinqKit.Core;
 using Lanritra.Data.Properties;
 using Newtonsoft.Json.Schema;
 using Utils;
@@ -68,7 +70,7 @@ namespace Lanritra.Data
         public virtual DbSet<Currency> Currencies { get; set; }
         public virtual DbSet<EntityKeyword> EntityKeywords { get; set; }
         public virtual DbSet<AwardEvent> AwardEvents { get; set; }
-        public virtual DbSet<InstitutionKind> InstitutionKinds { get; set; }
+        public virtual DbSet<Institution.InstitutionKind> InstitutionKinds { get; set; }
 
         public virtual DbSet<Poll> Polls { get; set; }
         public virtual DbSet<Question> Questions { get; set; }
@@ -160,7 +162,7 @@ namespace Lanritra.Data
             var mig = new MigrateDatabaseToLatestVersion<ModelContext, Configuration>();
             Database.SetInitializer(mig);
             // The database is migrated to the latest version before the extra script runs.
-            Database.Initialize(forceCreate: false);
+            Database.Initialize(force: false);
 
             using (var scope = new TransactionScope(TransactionScopeOption.Required, new TransactionOptions {
                 IsolationLevel = IsolationLevel.Serializable
@@ -353,6 +355,11 @@ namespace Lanritra.Data
 
         public IQueryable<AddressCity> GetSubordinatetTerritories(IEnumerable<AddressCity> cities) {
             return GetSubordinatetTerritories(AddressCities.Join(cities));
+        }
+
+        public IQueryable<AddressCity> GetSubordinatetTerritories(IQueryable<AddressCity> territories) {
+            // Every place that lies within one of the given territories.
+            return AddressCities.AsExpandable().Where(inner => territories.Any(outer => AddressCity.InTerritoryExpr2.Invoke(inner, outer)));
         }
 
         public IQueryable<Facility> GetTheatersByCityId(AddressCity city) {

@@ -135,7 +135,7 @@ namespace Lanritra.Data
                 // gives Feature, since MaxShortFilmLengthInMins counts as feature length. Setting
                 // null leaves Format as it is.
                 if (value.HasValue)
-                    Format = (value < MaxShortFilmLengthInMins) ? ProjectFormat.Short : ProjectFormat.Feature;
+                    Format = (value < MaxShortFilmLengthInMins) ? ProjectFormat.Short : ProjectFormat.FeatureLengthFilm;
             }
         }
 
@@ -149,7 +149,7 @@ namespace Lanritra.Data
             var bConflict = FormatDurationConflict();
             if (bConflict)
                 if (this.Status == ProjectStatus.Completed)
-                    Format = (this.Duration_Min < MaxShortFilmLengthInMins) ? ProjectFormat.Short : ProjectFormat.Feature;
+                    Format = (this.Duration_Min < MaxShortFilmLengthInMins) ? ProjectFormat.Short : ProjectFormat.FeatureLengthFilm;
                 else
                     Duration_Min = null;
         }
@@ -161,7 +161,7 @@ namespace Lanritra.Data
             if (Format == null && Duration_Min != null)
                 return true; // no format, there is a duration. fix
             if (Format != null && Duration_Min != null && ((Duration_Min.Value >= MaxShortFilmLengthInMins && Format.Value == ProjectFormat.Short) ||
-                                                           (Duration_Min.Value < MaxShortFilmLengthInMins && Format.Value == ProjectFormat.Feature)))
+                                                           (Duration_Min.Value < MaxShortFilmLengthInMins && Format.Value == ProjectFormat.FeatureLengthFilm)))
                 return true; // has mismatching format/duration
             return false;
         }

@@ -4,7 +4,7 @@ using System.Web;
 using System.Security.Principal;
 using System.Web.Hosting;
 using Lanritra.Data;
-using Lanritra.Utils;
+using Utils;
 
 namespace Lanritra.Data
 {

@@ -10,7 +10,7 @@ using System.Net.Mail;
 using System.Runtime.Serialization;
 using System.Security.Principal;
 using Newtonsoft.Json;
-using Lanritra.Utils;
+using Utils;
 using WebMatrix.WebData;
 
 namespace Lanritra.Data {

@@ -133,7 +133,7 @@ namespace Lanritra.Data {
 	
 	public class VirtualCollection
 	{
-		public static VirtualCollection Create<T>(System.Linq.Expressions.Expression<Func<T, Collection>> func, string name, CollectionType type, bool fPrivate)
+		public static VirtualCollection Create<T>(System.Linq.Expressions.Expression<Func<T, Collection>> func, string name, CollectionType type, bool fPrivate = false)
 			where T : IVirtualCollectionContainer
 		{
 			var prop = ((System.Linq.Expressions.MemberExpression)func.Body).Member as PropertyInfo;

@@ -240,6 +240,9 @@ namespace Lanritra.Data
 		/// </summary>
 		[Display(Name = "Money Sent To Escrow Pending")]
 		MoneySentToEscrowNullReceivingAccount = 18,
+		Started = 19,
+		Expired = 20,
+		ExpiredWithoutPaperwork = 21,
 	}
 
 	/// <summary>

@@ -740,7 +740,7 @@ namespace Lanritra.Data.Migrations
                 IEnumerable<Currency> currencies = context.Currencies.AsEnumerable();
 
                 // Solution to extract the data and insert it proper table/fields
-                var stripeBankAccountCurrencyCountires = new List<StripeBankAccountCurrency>();
+                var stripeBankAccountCurrencyCountires = new List<Lanritra.Data.StripeBankAccountCurrency>();
                 foreach (Stripe.StripeCountrySpec countrySpec in stripeCountrySpecs)
                 {
                     // Countries are matched on Code2 ignoring case. A Stripe country, currency or
@@ -754,7 +754,7 @@ namespace Lanritra.Data.Migrations
                         stripeBankAccountCurrencyCountires.AddRange(countrySpec.SupportedBankAccountCurrencies[currencyCode]
                             .Select(sbc =>
                             {
-                                return new StripeBankAccountCurrency {AccountCountry = accountCountry, Currency = currency, BankCountry = countries.FirstOrDefault(c => c.Code2.Equals(sbc, StringComparison.OrdinalIgnoreCase))};
+                                return new Lanritra.Data.StripeBankAccountCurrency {AccountCountry = accountCountry, Currency = currency, BankCountry = countries.FirstOrDefault(c => c.Code2.Equals(sbc, StringComparison.OrdinalIgnoreCase))};
                             }));
                     }
                 }
@@ -762,7 +762,7 @@ namespace Lanritra.Data.Migrations
                 Merge(context,
                     context.StripeBankAccountCurrencies,
                     stripeBankAccountCurrencyCountires,
-                    null,
+                    map: null,
                     sbc => Tuple.Create(sbc.AccountCountry, sbc.Currency, sbc.BankCountry),
                     null,
                     null);

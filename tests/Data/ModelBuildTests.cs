@@ -1,0 +1,40 @@
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using System.Xml.Linq;
+using Lanritra.Data;
+using Xunit;
+
+namespace Tests.Data
+{
+    public class ModelBuildTests
+    {
+        // D1: the EF model of each context builds offline and holds an entity type for every DbSet.
+        [Fact]
+        public void BothContextsBuildAModelHoldingEverySet()
+        {
+            using (var db = new ModelContext())
+                AssertModelHoldsEverySet(db);
+            using (var db = new EntityContext())
+                AssertModelHoldsEverySet(db);
+        }
+
+        static void AssertModelHoldsEverySet(DbContext db)
+        {
+            var sw = new StringWriter();
+            using (var xw = XmlWriter.Create(sw))
+                EdmxWriter.WriteEdmx(db, xw);
+            var rgTypes = XDocument.Parse(sw.ToString()).Descendants()
+                .Where(x => x.Name.LocalName == "EntityType" && x.Name.NamespaceName.Contains("/edm"))
+                .Select(x => (string)x.Attribute("Name")).ToList();
+
+            var rgSets = db.GetType().GetProperties()
+                .Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(DbSet<>))
+                .Select(p => p.PropertyType.GetGenericArguments()[0].Name).ToList();
+            Assert.NotEmpty(rgSets);
+            Assert.Empty(rgSets.Except(rgTypes));
+        }
+    }
+}
