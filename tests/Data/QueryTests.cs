@@ -62,6 +62,7 @@ namespace Tests.Data
                 Assert.Contains("[Creator_Id] = @p__linq__", sql);
 
                 Assert.Throws<ArgumentException>(() => db.spSearchEntities(" "));
+                Assert.Throws<Exception>(() => db.QueryEntitites(user, null, new[] { (EntityType)9 }));
             }
         }
 
@@ -111,6 +112,11 @@ namespace Tests.Data
                 Assert.Single(rgSql);
                 Assert.Contains("WHERE [Extent1].[Id] IN (5)", rgSql[0]);
                 Assert.Empty(OfflineSql.Capture(db, () => new Project[0].FetchRelated(db, p => p.Creator)));
+
+                rgSql = OfflineSql.Capture(db, () => Assert.Empty(new[] { new Project().WithId(5) }.FetchAdmins(db)));
+                Assert.Equal(2, rgSql.Count);
+                Assert.Contains("[dbo].[EntityAdmins]", rgSql[0]);
+                Assert.Contains("[Creator_Id]", rgSql[1]);
             }
         }
 
