@@ -8,7 +8,7 @@ namespace Tests.Play
 {
     public class ProgramTests
     {
-        private static readonly string _strSample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "dcp");
+        private static readonly string _strSample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dcp");
 
         /// <summary>
         /// Runs DCP on a folder and returns the lines it wrote through Debug.
