@@ -26,7 +26,7 @@ namespace Tests.Web
                 string strUrl = "http://127.0.0.1:" + LocalServer.FreePort();
                 LocalServer.SetAppSetting("CinandoUrl", strUrl);
                 LocalServer.SetAppSetting("CinandoApiUrl", strUrl + "/Services.ashx");
-                _server = new CinandoServer(strUrl, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "cinando.xml"),
+                _server = new CinandoServer(strUrl, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cinando.xml"),
                     Cinando.CinandoKey, Cinando.CinandoIV, Cinando.CinandoPartner);
             }
 
