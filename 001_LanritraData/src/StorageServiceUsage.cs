@@ -14,9 +14,8 @@ namespace Lanritra.Data
         [Key, DatabaseGenerated(DatabaseGeneratedOption.None), Column(Order = 1)]
         public DateTime Date { get; set; }
 
-        public long Hits { get; set; }
-
-        /// <summary>Storage used, in bytes.</summary>
+        /// <summary>Storage used, in bytes (the migration names its column Hits).</summary>
+        [Column("Hits")]
         public long Size { get; set; }
 
         [ForeignKey("StorageServiceId"), Required]

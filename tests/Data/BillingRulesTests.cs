@@ -25,6 +25,26 @@ namespace Tests.Data
             Assert.Equal(0m, service.GetIntervalChargeAmount(dateStarts, dateStarts.AddMonths(1)));
         }
 
+        // The peak usage is read from the usage rows' Hits column, the one their migration creates.
+        [Fact]
+        public void StoragePeakUsageIsReadFromTheHitsColumn()
+        {
+            using (var db = new ModelContext())
+            {
+                var rgSql = OfflineSql.Capture(db, () =>
+                {
+                    var service = db.StorageServices.Create().WithId(5);
+                    service.BillingPackage = new StoragePackage { Amount = 10 }.WithId(1);
+                    db.StorageServices.Attach(service);
+                    Assert.Equal(10m, service.GetIntervalChargeAmount(DateTimeOffset.MinValue, DateTimeOffset.MaxValue));
+                });
+                Assert.Single(rgSql);
+                Assert.Contains("[Extent1].[Hits] AS [Hits]", rgSql[0]);
+                Assert.Contains("FROM [dbo].[StorageServiceUsages]", rgSql[0]);
+                Assert.DoesNotContain("[Size]", rgSql[0]);
+            }
+        }
+
         // D16: a delivery service charges pro rata per byte over its package's base storage.
         [Fact]
         public void DeliveryChargeIsAmountPlusStorageOverage()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Infrastructure;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -29,6 +30,16 @@ namespace Tests.Data
             Assert.Equal(rgIds.OrderBy(s => s, StringComparer.Ordinal), rgIds);
             Assert.Equal("201302212037458_initial2", rgIds[0]);
             Assert.Contains("201306190119187_CountryCodes", rgIds);
+        }
+
+        // A database holding every migration: the current model is compared with the last migration's
+        // Target, and nothing is found to change (no automatic migration, an empty script).
+        [Fact]
+        public void ModelIsUpToDateWithTheLastMigrationsTarget()
+        {
+            var migrator = new MigratorScriptingDecorator(new DbMigrator(new Configuration()));
+
+            Assert.Equal("", migrator.ScriptUpdate("201703302356424_GatewayDateLastRequest", null));
         }
 
         [Fact]
