@@ -1,7 +1,6 @@
 using System;
 using System.Linq.Expressions;
 using Utils;
-using Utils;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Diagnostics;
