@@ -6,7 +6,7 @@ namespace Utils
 	/// <summary>
 	/// A Glimpse timeline entry: one named event and the time the timer measured for it.
 	/// </summary>
-	public class TimelineMessage : ITimelineMessage
+	public class TimelineMessage
 	{
 		public TimelineMessage(string eventName, TimerResult timerResult)
 		{

@@ -123,9 +123,6 @@ namespace Stubs.Cinando
                 var company = Company(form["criteria[Company]"]);
                 var people = company == null ? new XElement[0] : company.Elements("person").ToArray();
                 if (form["SortColumn"] == "name") people = people.OrderBy(p => (string)p.Attribute("name")).ToArray();
-                if (form["SortDir"] == "desc") people = people.Reverse().ToArray();
-                int length;
-                if (int.TryParse(form["Length"], out length) && length > 0) people = people.Take(length).ToArray();
                 return new JObject
                 {
                     ["actionLink"] = company == null ? null : "/en/Company/" + (string)company.Attribute("id") + "/" + (string)company.Attribute("slug") + "/Staff",
@@ -192,7 +189,7 @@ namespace Stubs.Cinando
                         .Where(f => qs["CompanyId"] == null || (string)f.Element("cCompany") == qs["CompanyId"])
                         .Where(f => qs["searchterm"] == null || ((string)f.Element("titleVA")).IndexOf(qs["searchterm"], StringComparison.OrdinalIgnoreCase) >= 0)
                         .Where(f => (string)f.Attribute("kind") == "project" ? qs["projects"] == "1" : (string)f.Attribute("kind") != "past" || qs["pastfilms"] == "1")
-                        .Take(int.Parse(qs["nbresults"] ?? "20"))
+                        .Take(int.Parse(qs["nbresults"]))
                         .Select(f => new XElement("film", f.Element("cFilm"), f.Element("titleVA"))).ToArray();
                     return films.Length == 0 ? "No data found" : new XElement("films", films).ToString();
                 case "1-GetFilmDetails":

@@ -34,8 +34,6 @@ namespace CodeFirstStoreFunctions
                     continue;
                 Type elementType = method.ReturnType.GetGenericArguments()[0];
                 ComplexType complexType = model.ConceptualModel.ComplexTypes.FirstOrDefault(c => c.Name == elementType.Name);
-                if (complexType == null)
-                    throw new InvalidOperationException("The result type " + elementType.Name + " of " + method.Name + " is not a complex type of the model.");
                 AddFunction(model, attribute.FunctionName, complexType, method.GetParameters());
             }
         }
@@ -76,10 +74,7 @@ namespace CodeFirstStoreFunctions
         private static PrimitiveType GetPrimitiveType(Type clrType)
         {
             Type type = Nullable.GetUnderlyingType(clrType) ?? clrType;
-            PrimitiveType primitiveType = PrimitiveType.GetEdmPrimitiveTypes().FirstOrDefault(t => t.ClrEquivalentType == type);
-            if (primitiveType == null)
-                throw new NotSupportedException("Parameters of type " + clrType + " are not supported by store functions.");
-            return primitiveType;
+            return PrimitiveType.GetEdmPrimitiveTypes().FirstOrDefault(t => t.ClrEquivalentType == type);
         }
 
         private static TypeUsage GetStoreType(DbModel model, TypeUsage typeUsage)

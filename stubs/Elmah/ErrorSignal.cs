@@ -23,7 +23,7 @@ namespace Elmah
 
         public void Raise(Exception e)
         {
-            ErrorLog.GetDefault(_context).Log(new Error(e, _context));
+            ErrorLog.GetDefault(_context).Log(new Error(e));
         }
     }
 }

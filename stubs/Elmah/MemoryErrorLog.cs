@@ -12,8 +12,6 @@ namespace Elmah
 
         public override string Log(Error error)
         {
-            if (error == null)
-                throw new ArgumentNullException("error");
             lock (_errors)
                 _errors.Add(error);
             return Guid.NewGuid().ToString();

@@ -1,7 +1,7 @@
 // Stand-in for Fizzler.Systems.HtmlAgilityPack (HtmlNodeSelection), which no package registry serves here.
-// Written from its callers (Utils.Cinando): CSS selectors made of type, *, .class, #id, [attr], [attr=value]
-// (value bare or quoted), joined by descendant (space) and child (>) combinators, are turned into XPath
-// and handed on to HtmlAgilityPack's SelectNodes.
+// Written from its callers (Utils.Cinando): CSS selectors made of type, .class, [attr] and [attr='value'],
+// joined by descendant (space) and child (>) combinators, are turned into XPath and handed on to
+// HtmlAgilityPack's SelectNodes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,8 +14,8 @@ namespace Fizzler.Systems.HtmlAgilityPack
     public static class HtmlNodeSelection
     {
         private static readonly Regex _reToken = new Regex(
-            @"\G(?:(?<ws>\s*>\s*|\s+)|(?<type>[A-Za-z][\w-]*|\*)|\.(?<class>-?[_A-Za-z][\w-]*)|#(?<id>[\w-]+)" +
-            @"|\[\s*(?<attr>[\w-]+)\s*(?:=\s*(?:'(?<value>[^']*)'|""(?<value>[^""]*)""|(?<value>[\w-]+))\s*)?\])");
+            @"\G(?:(?<ws>\s*>\s*|\s+)|(?<type>[A-Za-z][\w-]*)|\.(?<class>-?[_A-Za-z][\w-]*)" +
+            @"|\[\s*(?<attr>[\w-]+)\s*(?:=\s*'(?<value>[^']*)'\s*)?\])");
 
         /// <summary>The first descendant of the node that matches the selector, or null.</summary>
         public static HtmlNode QuerySelector(this HtmlNode node, string selector)
@@ -26,8 +26,6 @@ namespace Fizzler.Systems.HtmlAgilityPack
         /// <summary>The descendants of the node that match the selector, in document order.</summary>
         public static IEnumerable<HtmlNode> QuerySelectorAll(this HtmlNode node, string selector)
         {
-            if (node == null)
-                throw new ArgumentNullException("node");
             return (IEnumerable<HtmlNode>)node.SelectNodes(ToXPath(selector)) ?? new HtmlNode[0];
         }
 
@@ -58,8 +56,6 @@ namespace Fizzler.Systems.HtmlAgilityPack
                 }
                 if (m.Groups["class"].Success)
                     xpath.Append("[contains(concat(' ', normalize-space(@class), ' '), ' " + m.Groups["class"].Value + " ')]");
-                else if (m.Groups["id"].Success)
-                    xpath.Append("[@id='" + m.Groups["id"].Value + "']");
                 else if (m.Groups["value"].Success)
                     xpath.Append("[@" + m.Groups["attr"].Value + "=" + Literal(m.Groups["value"].Value) + "]");
                 else if (m.Groups["attr"].Success)
@@ -72,11 +68,7 @@ namespace Fizzler.Systems.HtmlAgilityPack
 
         private static string Literal(string value)
         {
-            if (!value.Contains("'"))
-                return "'" + value + "'";
-            if (!value.Contains("\""))
-                return "\"" + value + "\"";
-            return "concat('" + value.Replace("'", "',\"'\",'") + "')";
+            return "'" + value + "'";
         }
     }
 }

@@ -21,8 +21,7 @@ namespace WebMatrix.WebData
         {
             if (_connectionString != null)
                 throw new InvalidOperationException("WebSecurity.InitializeDatabaseConnection can be called only once.");
-            _connectionString = ConfigurationManager.ConnectionStrings[connectionStringName]
-                ?? throw new InvalidOperationException("No connection string named '" + connectionStringName + "'.");
+            _connectionString = ConfigurationManager.ConnectionStrings[connectionStringName];
             _userTable = userTableName;
             _userIdColumn = userIdColumn;
             _userNameColumn = userNameColumn;
@@ -49,13 +48,10 @@ namespace WebMatrix.WebData
         }
 
         /// <summary>
-        /// Adds a user row (the name and the given column values) and its account. Returns the
-        /// confirmation token when one is required, else null.
+        /// Adds a user row (the name and the given column values) and its account, confirmed.
         /// </summary>
-        public static string CreateUserAndAccount(string userName, string password, object propertyValues = null, bool requireConfirmationToken = false)
+        public static void CreateUserAndAccount(string userName, string password, object propertyValues = null)
         {
-            if (string.IsNullOrEmpty(userName) || string.IsNullOrEmpty(password))
-                throw new ArgumentException("A user name and a password are required.");
             var values = new List<KeyValuePair<string, object>> { new KeyValuePair<string, object>(_userNameColumn, userName) };
             if (propertyValues != null)
                 values.AddRange(TypeDescriptor.GetProperties(propertyValues).Cast<PropertyDescriptor>().Select(p => new KeyValuePair<string, object>(p.Name, p.GetValue(propertyValues))));
@@ -63,12 +59,10 @@ namespace WebMatrix.WebData
                 "INSERT INTO [" + _userTable + "] (" + string.Join(", ", values.Select(kv => "[" + kv.Key + "]")) + ") VALUES (" +
                 string.Join(", ", values.Select((kv, i) => "@p" + i)) + ")", values.Select(kv => kv.Value).ToArray());
 
-            string token = requireConfirmationToken ? Guid.NewGuid().ToString("N") : null;
             Execute(cmd => cmd.ExecuteNonQuery(),
-                "INSERT INTO dbo.webpages_Membership (UserId, CreateDate, ConfirmationToken, IsConfirmed, PasswordFailuresSinceLastSuccess, Password, PasswordChangedDate, PasswordSalt) " +
-                "VALUES (@p0, @p1, @p2, @p3, 0, @p4, @p1, N'')",
-                GetUserId(userName), DateTime.UtcNow, token, !requireConfirmationToken, HashPassword(password));
-            return token;
+                "INSERT INTO dbo.webpages_Membership (UserId, CreateDate, IsConfirmed, PasswordFailuresSinceLastSuccess, Password, PasswordChangedDate, PasswordSalt) " +
+                "VALUES (@p0, @p1, 1, 0, @p2, @p1, N'')",
+                GetUserId(userName), DateTime.UtcNow, HashPassword(password));
         }
 
         private static string HashPassword(string password)

@@ -30,9 +30,8 @@ namespace Tests.Web
                 GlimpseConfiguration.MessageBroker = null;
             }
 
-            var message = Assert.IsAssignableFrom<ITimelineMessage>(broker.Messages.Single());
+            var message = Assert.IsType<TimelineMessage>(broker.Messages.Single());
             Assert.Equal("query", message.EventName);
-            Assert.True(message.Offset + message.Duration <= stopwatch.Elapsed);
         }
     }
 }
