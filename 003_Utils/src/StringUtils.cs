@@ -57,7 +57,7 @@ namespace Utils
         /// <summary>
         /// The part before the first strSeparator, or the whole string when there is none.
         /// </summary>
-        public static string TrimAfter(this string str, string strSeparator, StringComparison comparison = StringComparison.CurrentCulture)
+        public static string TrimAfter(this string str, string strSeparator, StringComparison comparison)
         {
             int ich = str?.IndexOf(strSeparator, comparison) ?? -1;
             return ich < 0 ? str : str.Substring(0, ich);
@@ -117,7 +117,7 @@ namespace Utils
             if (str == null) return null;
             try
             {
-                return Convert.FromBase64String(CleanBase64(str));
+                return Convert.FromBase64String(str);
             }
             catch (FormatException)
             {
