@@ -3,10 +3,14 @@ using System.Xml.Serialization;
 
 namespace Utils.Schemas.xenc_schema
 {
+    /// <summary>
+    /// Encrypted data, mapped as a type only: its content is skipped when read, and nothing here
+    /// decrypts it.
+    /// </summary>
     [XmlType(Namespace = "http://www.w3.org/2001/04/xmlenc#")]
     [XmlRootAttribute("EncryptedData", Namespace = "http://www.w3.org/2001/04/xmlenc#", IsNullable = false)]
     [Serializable]
-    public class EncryptedDataType : EncryptedType
+    public class EncryptedDataType
     {
     }
 }

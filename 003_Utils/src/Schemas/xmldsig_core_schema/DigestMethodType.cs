@@ -7,7 +7,5 @@ namespace Utils.Schemas.xmldsig_core_schema
     [Serializable]
     public class DigestMethodType
     {
-        [XmlAttribute(DataType = "anyURI")]
-        public string Algorithm { get; set; }
     }
 }

@@ -8,7 +8,5 @@ namespace Utils.Schemas.xmldsig_core_schema
     [Serializable]
     public class TransformType
     {
-        [XmlAttribute(DataType = "anyURI")]
-        public string Algorithm { get; set; }
     }
 }
