@@ -8,7 +8,7 @@ namespace Tests.Data
     {
         const long GiB = 1024L * 1024 * 1024;
 
-        // D16: a storage service charges its amount plus the overage on the peak usage inside the interval.
+        // A storage service charges its amount plus the overage on the peak usage inside the interval.
         [Fact]
         public void StorageChargeIsAmountPlusPeakOverage()
         {
@@ -25,7 +25,7 @@ namespace Tests.Data
             Assert.Equal(0m, service.GetIntervalChargeAmount(dateStarts, dateStarts.AddMonths(1)));
         }
 
-        // D16: a delivery service charges pro rata per byte over its package's base storage.
+        // A delivery service charges pro rata per byte over its package's base storage.
         [Fact]
         public void DeliveryChargeIsAmountPlusStorageOverage()
         {
@@ -39,7 +39,7 @@ namespace Tests.Data
             Assert.Equal(15m, service.CalculateAmount());
         }
 
-        // D16: an invoice is open, pending (an open invoice with a pending payment) or closed; the
+        // An invoice is open, pending (an open invoice with a pending payment) or closed; the
         // service reads its invoices through these states.
         [Fact]
         public void InvoiceStates()

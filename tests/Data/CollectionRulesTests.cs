@@ -6,7 +6,7 @@ namespace Tests.Data
 {
     public class CollectionRulesTests
     {
-        // D15: links go after the highest sequence unless one is given; AddEntities numbers on from there.
+        // Links go after the highest sequence unless one is given; AddEntities numbers on from there.
         [Fact]
         public void AddEntityTakesTheNextSequence()
         {
@@ -20,7 +20,7 @@ namespace Tests.Data
             Assert.Equal(4, c.Entities.Count);
         }
 
-        // D14: a collection without permissions is open to all; otherwise the asset must be in it
+        // A collection without permissions is open to all; otherwise the asset must be in it
         // and the user needs a live share or must administer the list's owner.
         [Fact]
         public void CanAccessFollowsPermissionsAndShares()

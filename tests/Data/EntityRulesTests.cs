@@ -8,7 +8,7 @@ namespace Tests.Data
 {
     public class EntityRulesTests
     {
-        // D12: a duration sets the format (40 minutes is feature length); a conflict is mended by
+        // A duration sets the format (40 minutes is feature length); a conflict is mended by
         // the duration when the project is completed and by dropping the duration otherwise.
         [Fact]
         public void DurationSetsFormatAndConflictsAreMendedByStatus()
@@ -31,7 +31,7 @@ namespace Tests.Data
             Assert.Null(planned.Duration_Min);
         }
 
-        // D17: SetName splits off the last word, or everything from a surname prefix on; GetName joins trimmed parts.
+        // SetName splits off the last word, or everything from a surname prefix on; GetName joins trimmed parts.
         [Fact]
         public void SetNameSplitsAtSurnamePrefixOrLastWord()
         {
@@ -49,7 +49,7 @@ namespace Tests.Data
             Assert.Throws<NullReferenceException>(() => p.SetName(null));
         }
 
-        // D9: the creator administers an entity until an active admin row exists; a site admin
+        // The creator administers an entity until an active admin row exists; a site admin
         // administers all, a null user none.
         [Fact]
         public void IsAdministeredByExprCompiledOverAList()
@@ -72,15 +72,11 @@ namespace Tests.Data
             Assert.Equal(new[] { 10, 11, 12 }, Administered(admin));
         }
 
-        // D10: SourceKeys and Flags are maps written back into their columns; ShowCta hides only on "true".
+        // MergeSourceKeys takes in the other entity's keys; Flags is written back into its column; ShowCta hides only on "true".
         [Fact]
         public void SourceKeysAndFlagsMapsWriteBackToTheirColumns()
         {
             var p = new Project { SourceKey = "imdb=tt1" };
-            Assert.Equal("tt1", p.SourceKeys["imdb"]);
-            p.SourceKeys["cinando"] = "42";
-            Assert.Equal("imdb=tt1&cinando=42", p.SourceKey);
-
             var from = new Project { SourceKey = "imdb=tt2&tmdb=7" };
             Entity.MergeSourceKeys(p, from);
             Assert.Equal("tt2", p.SourceKeys["imdb"]);

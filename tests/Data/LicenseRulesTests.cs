@@ -9,7 +9,7 @@ namespace Tests.Data
         static DistributionDeal Deal(LicenseStatus status, bool fBlocking = false, User seller = null, Institution buyer = null) =>
             new DistributionDeal { Status = status, Blocking = fBlocking, Project = Make.Entity<Project>(10, seller ?? Make.User(1)), Buyer = buyer };
 
-        // D13: the in-memory states of ILicenseExtensions.
+        // The in-memory states of ILicenseExtensions.
         [Fact]
         public void StatesOfALicense()
         {
@@ -26,7 +26,7 @@ namespace Tests.Data
             Assert.False(Deal(LicenseStatus.Started).CanSetReceivingAccount());
         }
 
-        // D13: who may move a licence to a status; a user who is neither seller nor buyer may do nothing.
+        // Who may move a licence to a status; a user who is neither seller nor buyer may do nothing.
         [Fact]
         public void IsEditableByFollowsSellerAndBuyer()
         {
@@ -44,7 +44,7 @@ namespace Tests.Data
             Assert.False(offered.IsEditableBy(stranger, LicenseStatus.Completed));
         }
 
-        // D13: the query-side state expressions, run over statuses in memory.
+        // The query-side state expressions, run over statuses in memory.
         [Fact]
         public void StateExpressionsOfLicencesAndDeals()
         {

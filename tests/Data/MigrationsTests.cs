@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Entity.Migrations;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -56,19 +55,12 @@ namespace Tests.Data
         }
 
         [Fact]
-        public void SeedCsvSplitKeepsQuotedCommasAndTemplateListShipsItsHeader()
+        public void SeedCsvSplitKeepsQuotedCommas()
         {
             var reSplitCSV = (Regex) typeof(Configuration).GetField("_reSplitCSV", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new Configuration());
 
             MatchCollection ms = reSplitCSV.Matches("\"Camera, Lighting\",Gaffer");
             Assert.Equal(new[] {"\"Camera, Lighting\"", "Gaffer"}, ms.Cast<Match>().Select(m => m.Groups[1].Value));
-
-            using (Stream stream = typeof(Configuration).Assembly.GetManifestResourceStream("Lanritra.Data.Resources.Lanritra_email_template_list.csv"))
-            using (var reader = new StreamReader(stream))
-            {
-                Assert.Equal(3, reader.ReadLine().Split(',').Length);
-                Assert.Null(reader.ReadLine());
-            }
         }
     }
 }

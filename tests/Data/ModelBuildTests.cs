@@ -11,7 +11,7 @@ namespace Tests.Data
 {
     public class ModelBuildTests
     {
-        // D1: the EF model of each context builds offline and holds an entity type for every DbSet.
+        // The EF model of each context builds offline and holds an entity type for every DbSet.
         [Fact]
         public void BothContextsBuildAModelHoldingEverySet()
         {

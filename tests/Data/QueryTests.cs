@@ -15,7 +15,7 @@ namespace Tests.Data
         static AddressCity Country(int id, string code2) => new AddressCity().WithId(id + 3)
             .Also(c => c.State = new AddressState { Country = new AddressCountry { Code2 = code2, Continent = new AddressContinent { Code = "EU" }.WithId(1) }.WithId(id + 1) }.WithId(id + 2));
 
-        // D5: the places inside given territories, and the active theatres in a territory or at a post code.
+        // The places inside given territories, and the active theatres in a territory or at a post code.
         [Fact]
         public void TerritoriesAndTheatres()
         {
@@ -36,7 +36,7 @@ namespace Tests.Data
             }
         }
 
-        // D7: full-text search becomes prefix terms joined by AND in the store function; an empty query is refused.
+        // Full-text search becomes prefix terms joined by AND in the store function; an empty query is refused.
         [Fact]
         public void FullTextSearchOfEntitiesAndCollections()
         {
@@ -66,7 +66,7 @@ namespace Tests.Data
             }
         }
 
-        // D8: the default packages are the first live default by id; a currency is found by id.
+        // The default packages are the first live default by id; a currency is found by id.
         [Fact]
         public void DefaultPackagesAndCurrency()
         {
@@ -87,7 +87,7 @@ namespace Tests.Data
             }
         }
 
-        // D18: a collection queried through its owner, ids loaded in one query, the placeholder rows
+        // A collection queried through its owner, ids loaded in one query, the placeholder rows
         // of the territory levels; a detached owner has no collection query.
         [Fact]
         public void DbContextExtensionQueries()
@@ -120,7 +120,7 @@ namespace Tests.Data
             }
         }
 
-        // U10: IncludeRequired includes each required reference whose type lists this one back.
+        // IncludeRequired includes each required reference whose type lists this one back.
         [Fact]
         public void IncludeRequiredJoinsRequiredReferences()
         {
@@ -134,7 +134,7 @@ namespace Tests.Data
         }
     }
 
-    static class Also_
+    static class AlsoExtensions
     {
         public static T Also<T>(this T o, Action<T> fn) { fn(o); return o; }
     }

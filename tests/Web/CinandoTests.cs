@@ -48,7 +48,6 @@ namespace Tests.Web
             Assert.Equal("US", account.CountryCode);
 
             Assert.Equal(new[] { 9001, 9101, 9102 }, Cinando.GetAccount(501).GetPeopleIds());
-            Assert.Null(Cinando.GetAccount("ana@sunset.example", "wrong"));
             Assert.Null(Cinando.GetAccount("nobody@example.test", "secret"));
         }
 

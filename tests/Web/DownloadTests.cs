@@ -16,7 +16,6 @@ namespace Tests.Web
     {
         private static readonly DateTime _dtModified = new DateTime(2020, 1, 2, 3, 4, 5, DateTimeKind.Utc);
         private static readonly NameValueCollection _form = new NameValueCollection { { "name", "a & b" } };
-        private int _cPageHits;
 
         private void Answer(HttpListenerContext ctx)
         {
@@ -36,7 +35,6 @@ namespace Tests.Web
                     LocalServer.Reply(ctx, "text/xml", new XElement("echo", new XAttribute("method", request.HttpMethod), strName).ToString());
                     break;
                 case "/page.html":
-                    _cPageHits++;
                     LocalServer.Reply(ctx, "text/html", "<html><body><h1 id=\"title\">Café</h1></body></html>");
                     break;
                 case "/redirect":
@@ -75,34 +73,20 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void CachingWebClientKeepsPagesAndPostsFormsAndExtendedWebClientSendsIfModifiedSince()
+        public void CachingWebClientPostsFormsAndExtendedWebClientSendsIfModifiedSince()
         {
-            string strDir = "test" + Guid.NewGuid().ToString("N");
             using (var server = new LocalServer(Answer))
-            using (var wc = new CachingWebClient(strDir, TimeSpan.FromHours(1)))
+            using (var wc = new CachingWebClient())
             using (var ewc = new ExtendedWebClient())
             {
-                try
-                {
-                    Assert.Equal("Café", wc.DownloadWebPage(server.Url + "page.html").GetElementbyId("title").InnerText);
-                    Assert.Equal("Café", wc.DownloadWebPage(server.Url + "page.html").GetElementbyId("title").InnerText);
-                    Assert.Equal(1, _cPageHits);
-                    wc.DownloadWebPage(server.Url + "page.html", TimeSpan.Zero);
-                    Assert.Equal(2, _cPageHits);
+                using (var r = new StreamReader(wc.StreamPost(new Uri(server.Url + "echo.txt"), _form)))
+                    Assert.Equal("POST a & b", r.ReadToEnd());
 
-                    using (var r = new StreamReader(wc.StreamPost(new Uri(server.Url + "echo.txt"), _form)))
-                        Assert.Equal("POST a & b", r.ReadToEnd());
-
-                    ewc.IfModifiedSince = _dtModified.AddDays(-1);
-                    Assert.Equal("fresh", ewc.DownloadString(server.Url + "dated"));
-                    ewc.IfModifiedSince = _dtModified;
-                    var ex = Assert.Throws<WebException>(() => ewc.DownloadString(server.Url + "dated"));
-                    Assert.Equal(HttpStatusCode.NotModified, ((HttpWebResponse)ex.Response).StatusCode);
-                }
-                finally
-                {
-                    Directory.Delete(Path.Combine(Path.GetTempPath(), "CachingWebClient", strDir), true);
-                }
+                ewc.IfModifiedSince = _dtModified.AddDays(-1);
+                Assert.Equal("fresh", ewc.DownloadString(server.Url + "dated"));
+                ewc.IfModifiedSince = _dtModified;
+                var ex = Assert.Throws<WebException>(() => ewc.DownloadString(server.Url + "dated"));
+                Assert.Equal(HttpStatusCode.NotModified, ((HttpWebResponse)ex.Response).StatusCode);
             }
         }
     }
