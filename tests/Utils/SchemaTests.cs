@@ -24,7 +24,10 @@ namespace Tests.Utils
         private const string Head = "<Id>urn:uuid:1</Id><IssueDate>2012-01-01T00:00:00Z</IssueDate>";
         private const string Signature = "<dsig:Signature><dsig:SignedInfo><dsig:Reference URI='#ID_AuthenticatedPublic'>"
                                          + "<dsig:DigestMethod Algorithm='http://www.w3.org/2000/09/xmldsig#sha1'/><dsig:DigestValue>AQID</dsig:DigestValue>"
-                                         + "</dsig:Reference></dsig:SignedInfo><dsig:SignatureValue>AQIDBA==</dsig:SignatureValue></dsig:Signature>";
+                                         + "</dsig:Reference></dsig:SignedInfo><dsig:SignatureValue>AQIDBA==</dsig:SignatureValue><dsig:KeyInfo><dsig:X509Data><dsig:X509Certificate>"
+                                         // A self-signed certificate for CN=signer, made once with openssl.
+                                         + "MIIBezCCASWgAwIBAgIUPj6ln2ssdnecWTCx8bhidATNAEgwDQYJKoZIhvcNAQELBQAwETEPMA0GA1UEAwwGc2lnbmVyMCAXDTI2MTIxMzIzMDcwNloYDzIxMjYxMTE5MjMwNzA2WjARMQ8wDQYDVQQDDAZzaWduZXIwXDANBgkqhkiG9w0BAQEFAANLADBIAkEA81foURmpeavAlp707isJdQOnylUYKBvCtp9XnsVRyPZIVxWJc+h8Y0wuLd5PrRK29xmPAfBp+ZIo+LGyTfTg9wIDAQABo1MwUTAdBgNVHQ4EFgQUnE7pK2AGjr9PCIN0LiEFQ1kJsGowHwYDVR0jBBgwFoAUnE7pK2AGjr9PCIN0LiEFQ1kJsGowDwYDVR0TAQH/BAUwAwEB/zANBgkqhkiG9w0BAQsFAANBAMBvc8fGPE+HfcCEfcJ3dX6umEGcdQJJWK0flAjWk9d8Fnfj9ZXDXv/sm1UmrqjhC5FQMAdwiLMLeWS48ATQ+F4="
+                                         + "</dsig:X509Certificate></dsig:X509Data></dsig:KeyInfo></dsig:Signature>";
 
         private static object Read(Type type, string xml)
         {
@@ -101,11 +104,9 @@ namespace Tests.Utils
 
             Assert.Equal("CN=projector urn:uuid:2 MDIK urn:uuid:3",
                          $"{ext.Recipient.X509SubjectName} {ext.CompositionPlaylistId} {ext.KeyIdList[0].KeyType.Value} {ext.KeyIdList[0].KeyId}");
-            // The signer, the encrypted key and the signature are mapped as types only: they are
-            // read, and their content is skipped.
-            Assert.NotNull(kdm.AuthenticatedPublic.Signer);
-            Assert.Single(kdm.AuthenticatedPrivate.EncryptedKeys);
-            Assert.NotNull(kdm.Signature);
+            Assert.Equal("7 8 #ID_AuthenticatedPublic http://www.w3.org/2000/09/xmldsig#sha1 CN=signer",
+                         $"{kdm.AuthenticatedPublic.Signer.X509SerialNumber} {ext.Recipient.X509IssuerSerial.X509SerialNumber} {kdm.Signature.SignedInfo.References[0].URI} "
+                         + $"{kdm.Signature.SignedInfo.References[0].DigestMethod.Algorithm} {kdm.Signature.KeyInfo.X509Data[0].X509Certificate.Certificate.Subject}");
         }
 
         [Fact]

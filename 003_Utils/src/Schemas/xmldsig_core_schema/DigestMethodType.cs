@@ -7,5 +7,7 @@ namespace Utils.Schemas.xmldsig_core_schema
     [Serializable]
     public class DigestMethodType
     {
+        [XmlAttribute(DataType = "anyURI")]
+        public string Algorithm { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Xml.Serialization;
 
 namespace Utils.Schemas.xmldsig_core_schema
@@ -8,5 +9,17 @@ namespace Utils.Schemas.xmldsig_core_schema
     [Serializable]
     public class KeyInfoType
     {
+        public KeyValueType KeyValue { get; set; }
+
+        /// <summary>
+        /// One X509Data element per certificate of the chain, written without a wrapper.
+        /// </summary>
+        [XmlElement("X509Data")]
+        public List<X509DataType> X509Data { get; set; }
+
+        public KeyInfoType()
+        {
+            X509Data = new List<X509DataType>();
+        }
     }
 }

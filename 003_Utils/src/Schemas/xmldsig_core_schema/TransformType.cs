@@ -8,5 +8,7 @@ namespace Utils.Schemas.xmldsig_core_schema
     [Serializable]
     public class TransformType
     {
+        [XmlAttribute(DataType = "anyURI")]
+        public string Algorithm { get; set; }
     }
 }
