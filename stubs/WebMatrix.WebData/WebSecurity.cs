@@ -15,7 +15,7 @@ namespace WebMatrix.WebData
     public static class WebSecurity
     {
         private static ConnectionStringSettings _connectionString;
-        private static string _userTable, _userIdColumn, _userNameColumn;
+        internal static string _userTable, _userIdColumn, _userNameColumn;
 
         public static void InitializeDatabaseConnection(string connectionStringName, string userTableName, string userIdColumn, string userNameColumn, bool autoCreateTables)
         {
@@ -71,7 +71,7 @@ namespace WebMatrix.WebData
                 return Convert.ToBase64String(new byte[] { 0 }.Concat(kdf.Salt).Concat(kdf.GetBytes(32)).ToArray());
         }
 
-        private static object Execute(Func<DbCommand, object> run, string sql, params object[] args)
+        internal static object Execute(Func<DbCommand, object> run, string sql, params object[] args)
         {
             if (_connectionString == null)
                 throw new InvalidOperationException("Call WebSecurity.InitializeDatabaseConnection first.");
