@@ -1,7 +1,7 @@
 // Stand-in for WebMatrix.WebData's SimpleRoleProvider, which no package registry serves here.
 // Written from its callers (Lanritra.Data: Migrations/Configuration's seed, through System.Web.Security.Roles):
-// roles live in webpages_Roles, their users in webpages_UsersInRoles, joined to the user table that
-// WebSecurity.InitializeDatabaseConnection was given, over WebSecurity's connection.
+// roles live in webpages_Roles, their users in webpages_UsersInRoles by the user ids that WebSecurity finds,
+// over WebSecurity's connection.
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -33,9 +33,8 @@ namespace WebMatrix.WebData
                             roles.Add(reader.GetString(0));
                     return roles.ToArray();
                 },
-                "SELECT r.RoleName FROM dbo.webpages_UsersInRoles ur INNER JOIN dbo.webpages_Roles r ON r.RoleId = ur.RoleId " +
-                "INNER JOIN [" + WebSecurity._userTable + "] u ON u.[" + WebSecurity._userIdColumn + "] = ur.UserId WHERE u.[" + WebSecurity._userNameColumn + "] = @p0",
-                username);
+                "SELECT r.RoleName FROM dbo.webpages_UsersInRoles ur INNER JOIN dbo.webpages_Roles r ON r.RoleId = ur.RoleId WHERE ur.UserId = @p0",
+                WebSecurity.GetUserId(username));
         }
 
         public override void AddUsersToRoles(string[] usernames, string[] roleNames)
@@ -43,9 +42,8 @@ namespace WebMatrix.WebData
             foreach (string username in usernames)
                 foreach (string roleName in roleNames)
                     WebSecurity.Execute(cmd => cmd.ExecuteNonQuery(),
-                        "INSERT INTO dbo.webpages_UsersInRoles (UserId, RoleId) SELECT u.[" + WebSecurity._userIdColumn + "], r.RoleId FROM [" + WebSecurity._userTable + "] u, dbo.webpages_Roles r " +
-                        "WHERE u.[" + WebSecurity._userNameColumn + "] = @p0 AND r.RoleName = @p1",
-                        username, roleName);
+                        "INSERT INTO dbo.webpages_UsersInRoles (UserId, RoleId) SELECT @p0, RoleId FROM dbo.webpages_Roles WHERE RoleName = @p1",
+                        WebSecurity.GetUserId(username), roleName);
         }
 
         public override bool IsUserInRole(string username, string roleName) { throw new NotSupportedException(); }

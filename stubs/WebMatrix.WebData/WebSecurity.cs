@@ -15,7 +15,7 @@ namespace WebMatrix.WebData
     public static class WebSecurity
     {
         private static ConnectionStringSettings _connectionString;
-        internal static string _userTable, _userIdColumn, _userNameColumn;
+        private static string _userTable, _userIdColumn, _userNameColumn;
 
         public static void InitializeDatabaseConnection(string connectionStringName, string userTableName, string userIdColumn, string userNameColumn, bool autoCreateTables)
         {
