@@ -70,7 +70,8 @@ namespace Lanritra.Data
 
 		public AddressCity ToCity()
 		{
-			return ToCountry().ToCity();
+			var country = ToCountry();
+			return country != null ? country.ToCity() : null;
 		}
 	}
 }
