@@ -20,7 +20,8 @@ namespace Lanritra.Data
 		/// </summary>
 		[Required(AllowEmptyStrings = true)]
 		[DisplayFormat(ConvertEmptyStringToNull = false)]
-		[StringLength(4, MinimumLength = 4)]
+		[StringLength(4)]
+		[RegularExpression("^.{4}$")]
 		[Column(TypeName = "nchar")]
 		public string Last4 { get; set; }
 
