@@ -572,7 +572,8 @@ namespace Lanritra.Data
 
         public IQueryable<StorageService> GetStorageServices(ModelContext db, Entity owner = null)
         {
-            return db.StorageServices.Where(s => s.Entity.Id == Id && s.Payer.Id == owner.Id && s.DateDeleted == null && s.Payer.DateDeleted == null);
+            int? ownerId = owner == null ? (int?)null : owner.Id;
+            return db.StorageServices.Where(s => s.Entity.Id == Id && (ownerId == null || s.Payer.Id == ownerId) && s.DateDeleted == null && s.Payer.DateDeleted == null);
         }
 
         public IQueryable<TheaterDeliveryService> GetTheaterDeliveryServices(ModelContext db, User user)
@@ -587,7 +588,7 @@ namespace Lanritra.Data
             bool hasAccess = user.QueryAdministeredEntities(db).Where(e => e.Type == EntityType.Institution).Join(distinctFacilityCircuits, e => e.Id, c => c.CircuitId, (e, c) => e).Any();
 
             return db.TheaterDeliveryServices
-                .Where(s => s.Entity.Id == Id && s.DateDeleted == null && s.Payer.DateDeleted == null);
+                .Where(s => hasAccess && s.Entity.Id == Id && s.DateDeleted == null && s.Payer.DateDeleted == null);
         }
 
         public IEnumerable<DeliveryService> GetDeliveryServices(ModelContext db, User user, Entity entity = null)
