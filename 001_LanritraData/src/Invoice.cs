@@ -121,8 +121,7 @@ namespace Lanritra.Data
         #region Expressions
         public static Expression<System.Func<Invoice, bool>>  IsSuccessfullyPaidExpr =
             e    =>    e.DateClosed != null
-                && e.Payments.Any( p => p.Status == PaymentStatus.Pending )
-                && !e.Payments.Any( p => p.Status == PaymentStatus.Succeeded );
+                && e.Payments.Any( p => p.Status == PaymentStatus.Succeeded );
         #endregion
 
         #region Methods
