@@ -27,5 +27,10 @@ namespace Lanritra.Data
         /// add to or remove from it.
         /// </summary>
         public virtual ICollection<User> Users { get; private set; }
+
+        public MembershipRole()
+        {
+            Users = new HashSet<User>();
+        }
     }
 }
