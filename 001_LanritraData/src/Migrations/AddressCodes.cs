@@ -30,14 +30,16 @@ namespace Lanritra.Data.Migrations
             AddPrimaryKey("dbo.AddressStates", "Id");
             AddPrimaryKey("dbo.AddressCountries", "Id");
             AddPrimaryKey("dbo.AddressContinents", "Id");
-            // These link columns are non-nullable and get no values copied from the old code
-            // columns, so on a populated table every existing row receives the column default and
-            // loses its link to its parent row.
+            // These link columns are non-nullable; their values are copied from the old code
+            // columns through the parent Code, so existing rows keep their link to their parent row.
             AddColumn("dbo.AddressCities", "State_Id", c => c.Int(nullable: false));
             AddColumn("dbo.AddressStates", "Country_Id", c => c.Int(nullable: false));
             AddColumn("dbo.AddressCountries", "Continent_Id", c => c.Int(nullable: false));
-            // The old code links are dropped only after the new Id columns exist, and no step maps
-            // one onto the other.
+            Sql(@"UPDATE c SET c.State_Id = s.Id FROM dbo.AddressCities c INNER JOIN dbo.AddressStates s ON s.Code = c.State_Code");
+            Sql(@"UPDATE s SET s.Country_Id = p.Id FROM dbo.AddressStates s INNER JOIN dbo.AddressCountries p ON p.Code = s.Country_Code");
+            Sql(@"UPDATE p SET p.Continent_Id = k.Id FROM dbo.AddressCountries p INNER JOIN dbo.AddressContinents k ON k.Code = p.Continent_Code");
+            // The old code links are dropped only after the new Id columns have been filled from
+            // them.
             DropColumn("dbo.AddressCities", "State_Code");
             DropColumn("dbo.AddressStates", "Country_Code");
             DropColumn("dbo.AddressCountries", "Continent_Code");
@@ -109,16 +111,18 @@ namespace Lanritra.Data.Migrations
             AddPrimaryKey("dbo.AddressContinents", "Code");
             AddPrimaryKey("dbo.AddressCountries", "Code");
             AddPrimaryKey("dbo.AddressStates", "Code");
+            // The recreated code links are filled from the Id columns while those still exist, so
+            // existing relationships between cities, states, countries and continents are kept.
+            AddColumn("dbo.AddressCities", "State_Code", c => c.String(maxLength: 12, unicode: false));
+            AddColumn("dbo.AddressStates", "Country_Code", c => c.String(nullable: false, maxLength: 2, fixedLength: true, unicode: false));
+            AddColumn("dbo.AddressCountries", "Continent_Code", c => c.String(nullable: false, maxLength: 2, fixedLength: true, unicode: false));
+            Sql(@"UPDATE c SET c.State_Code = s.Code FROM dbo.AddressCities c INNER JOIN dbo.AddressStates s ON s.Id = c.State_Id");
+            Sql(@"UPDATE s SET s.Country_Code = p.Code FROM dbo.AddressStates s INNER JOIN dbo.AddressCountries p ON p.Id = s.Country_Id");
+            Sql(@"UPDATE p SET p.Continent_Code = k.Code FROM dbo.AddressCountries p INNER JOIN dbo.AddressContinents k ON k.Id = p.Continent_Id");
             // The Id columns can be dropped only after the primary key has moved back to Code.
             DropColumn("dbo.AddressContinents", "Id");
             DropColumn("dbo.AddressCountries", "Id");
             DropColumn("dbo.AddressStates", "Id");
-            // The recreated code links start out unfilled and are not derived from the Id columns
-            // dropped below, so existing relationships between cities, states, countries and
-            // continents are lost.
-            AddColumn("dbo.AddressCities", "State_Code", c => c.String(maxLength: 12, unicode: false));
-            AddColumn("dbo.AddressStates", "Country_Code", c => c.String(nullable: false, maxLength: 2, fixedLength: true, unicode: false));
-            AddColumn("dbo.AddressCountries", "Continent_Code", c => c.String(nullable: false, maxLength: 2, fixedLength: true, unicode: false));
             DropColumn("dbo.AddressCities", "State_Id");
             DropColumn("dbo.AddressStates", "Country_Id");
             DropColumn("dbo.AddressCountries", "Continent_Id");
