@@ -15,7 +15,7 @@ namespace Lanritra.Data.Migrations
         public override void Up()
         {
             // Anniversary is filled by the server with GETUTCDATE() only when an insert omits it.
-            // Creation and change dates may be null, while every other column except Discriminator
+            // Creation, change and deletion dates may be null, while every other column except Discriminator
             // must be set.
             CreateTable(
                 "dbo.Applications",
@@ -28,7 +28,7 @@ namespace Lanritra.Data.Migrations
                         Creator_Id = c.Int(nullable: false),
                         DateCreated = c.DateTimeOffset(precision: 7),
                         DateLastModified = c.DateTimeOffset(precision: 7),
-                        DateDeleted = c.DateTimeOffset(nullable: false, precision: 7),
+                        DateDeleted = c.DateTimeOffset(precision: 7),
                         Permissions_Id = c.Int(nullable: false),
                         Discriminator = c.String(maxLength: 128),
                     })
