@@ -631,10 +631,12 @@ namespace Lanritra.Data.Migrations
                     const string strSQLCollections = "insert into dbo.Collections (Id, Name, [Description], DateCreated, Creator_Id, [Type]) values ({0}, {1}, {2}, {3}, {4}, {5})";
                     // IDENTITY_INSERT is needed to give the collection the fixed Id -1, which the
                     // template rows below refer to.
+                    context.Database.Connection.Open();
                     context.Database.ExecuteSqlCommand("SET IDENTITY_INSERT dbo.Collections ON");
                     context.Database.ExecuteSqlCommand(strSQLCollections, -1, "Notification Email Templates", "Notification Email Templates", DateTimeOffset.UtcNow, admin.Id, CollectionType.Template);
                     SaveChanges(context);
                     context.Database.ExecuteSqlCommand("SET IDENTITY_INSERT dbo.Collections OFF");
+                    context.Database.Connection.Close();
                 }
 
                 string[] rgHeaders = null;
@@ -684,10 +686,12 @@ namespace Lanritra.Data.Migrations
                             // The asset is stored in two tables: a base row in Entities with a
                             // fixed Id, then the matching row in Entities_Asset.
                             const string strSQLEntity = "insert into dbo.Entities (Id, Name, [Description], DateCreated, Type, Creator_Id) values ({0}, {1}, {2}, {3}, {4}, {5})";
+                            context.Database.Connection.Open();
                             context.Database.ExecuteSqlCommand("SET IDENTITY_INSERT dbo.Entities ON");
                             context.Database.ExecuteSqlCommand(strSQLEntity, assetId, $"Notification Email Template {rgValues[2]}", $"Notification Email Template {rgValues[2]}", DateTimeOffset.UtcNow, EntityType.Asset, admin.Id);
                             SaveChanges(context);
                             context.Database.ExecuteSqlCommand("SET IDENTITY_INSERT dbo.Entities OFF");
+                            context.Database.Connection.Close();
 
                             const string strSQLAsset = "insert into dbo.Entities_Asset (Id, DateUploaded, FileName, DateModified, FileSize, ContentType) values ({0}, {1}, {2}, {3}, 1, 'Template')";
                             context.Database.ExecuteSqlCommand(strSQLAsset, assetId, DateTimeOffset.UtcNow, $"{rgValues[1]}_notification_email_template_{rgValues[2]}.cshtml", DateTimeOffset.UtcNow);
