@@ -21,8 +21,9 @@ namespace Lanritra.Data.Migrations
         
         public override void Down()
         {
-            // The restored column is empty, because the shared values are never copied back.
+            // The restored column is filled from the shared values before they are dropped.
             AddColumn("dbo.PaymentMethods_BankAccount", "Status", c => c.Int(nullable: false));
+            Sql("UPDATE b SET Status = pm.Status FROM PaymentMethods_BankAccount b INNER JOIN PaymentMethods pm ON pm.Id = b.Id");
             DropColumn("dbo.PaymentMethods", "Status");
         }
     }
