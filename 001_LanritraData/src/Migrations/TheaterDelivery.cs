@@ -220,6 +220,8 @@ namespace Lanritra.Data.Migrations
             AddColumn("dbo.Collections", "Parent_Id", c => c.Int());
             CreateIndex("dbo.Collections", "Parent_Id");
             AddForeignKey("dbo.Collections", "Parent_Id", "dbo.Entities_Asset", "Id");
+            Sql("UPDATE dbo.Entities_Institution SET Suite = SuiteNumber, PostalCode = ZipCode");
+            Sql("UPDATE dbo.Entities_Person SET Suite = AptNumber, PostalCode = ZipCode");
             DropColumn("dbo.Entities_Institution", "SuiteNumber");
             DropColumn("dbo.Entities_Institution", "ZipCode");
             DropColumn("dbo.Entities_Person", "AptNumber");
