@@ -45,8 +45,8 @@ FROM dbo.FacilityTheaterDeliveryServices
         
         public override void Down()
         {
-            // This recreates only the old table's structure. The links stored in the new table are
-            // not copied back, so rolling back empties them.
+            // This recreates the old table's structure and copies the links stored in the new table
+            // back into it before the new table is dropped.
             CreateTable(
                 "dbo.FacilityTheaterDeliveryServices",
                 c => new
@@ -55,6 +55,13 @@ FROM dbo.FacilityTheaterDeliveryServices
                         TheaterDeliveryService_Id = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => new { t.Facility_Id, t.TheaterDeliveryService_Id });
+            
+            Sql(@"
+INSERT INTO dbo.FacilityTheaterDeliveryServices
+	(Facility_Id, TheaterDeliveryService_Id)
+SELECT FacilityId, TheaterDeliveryServiceId
+FROM dbo.TheaterDeliveryServiceFacilities
+				");
             
             DropForeignKey("dbo.TheaterDeliveryServiceFacilities", "FacilityId", "dbo.Facilities");
             DropForeignKey("dbo.TheaterDeliveryServiceFacilities", "TheaterDeliveryServiceId", "dbo.Services_TheaterDeliveryService");
