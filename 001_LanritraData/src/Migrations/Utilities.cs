@@ -29,7 +29,7 @@ namespace Lanritra.Data.Migrations
 	{
 		/// <summary>
 		/// Items share a bucket by key, then are told apart by comparing the unique part by
-		/// reference.
+		/// reference, or by value when it is a value type.
 		/// </summary>
 		public static EntityFinder<T, TKey, TUnique> Create<T, TKey, TUnique>(Func<T, TKey> funcKey, Func<T, TUnique> funcUnique) where T : class
 		{
@@ -37,7 +37,8 @@ namespace Lanritra.Data.Migrations
 		}
 
 		/// <summary>
-		/// Uses the key as its own unique part, so a match needs the same key reference.
+		/// Uses the key as its own unique part, so a match needs the same key reference, or an
+		/// equal key when it is a value type.
 		/// </summary>
 		public static EntityFinder<T, TKey, TKey> Create<T, TKey>(Func<T, TKey> funcKey) where T : class
 		{
@@ -153,10 +154,10 @@ namespace Lanritra.Data.Migrations
 
 			Debug.Assert(target.Count > 0);
 			var keyUnique = _funcUnique(keyItem);
-			// Uniqueness is by reference, not Equals, so two equal strings that are distinct
-			// instances do not match; a null unique part matches only items whose unique part is
+			// For reference types uniqueness is by reference, not Equals, so two equal strings that are distinct
+			// instances do not match; value types compare by value; a null unique part matches only items whose unique part is
 			// also null.
-			var list = (keyUnique == null ? target.Where(i => _funcUnique(i) == null) : target.Where(i => ReferenceEquals(keyUnique, _funcUnique(i)))).ToList();
+			var list = (keyUnique == null ? target.Where(i => _funcUnique(i) == null) : target.Where(i => typeof(TUnique).IsValueType ? EqualityComparer<TUnique>.Default.Equals(keyUnique, _funcUnique(i)) : ReferenceEquals(keyUnique, _funcUnique(i)))).ToList();
 			switch (list.Count)
 			{
 				case 0:
