@@ -9,7 +9,7 @@ namespace Lanritra.Data.Migrations {
         }
         
         public override void Down() {
-            AddColumn("dbo.Entities_Asset", "Category", c => c.Int(nullable: false, identity: true));
+            AddColumn("dbo.Entities_Asset", "Category", c => c.Int(nullable: false));
         }
     }
 }
