@@ -11,10 +11,20 @@ namespace Lanritra.Data.Migrations
         /// </summary>
         public override void Up()
         {
+            DropForeignKey("dbo.LanguagePersons", "Language_Code", "dbo.Languages");
+            DropIndex("dbo.AddressCountries", new[] { "Currency_Code" });
+            DropIndex("dbo.LanguagePersons", new[] { "Language_Code" });
+            DropPrimaryKey("dbo.LanguagePersons", new[] { "Language_Code" });
+            DropPrimaryKey("dbo.Languages", new[] { "Code" });
             AlterColumn("dbo.AddressCountries", "Currency_Code", c => c.String(maxLength: 3, fixedLength: true));
             AlterColumn("dbo.Currencies", "Symbol", c => c.String());
             AlterColumn("dbo.Languages", "Code", c => c.String(nullable: false, maxLength: 3, fixedLength: true));
             AlterColumn("dbo.LanguagePersons", "Language_Code", c => c.String(nullable: false, maxLength: 3, fixedLength: true));
+            AddPrimaryKey("dbo.Languages", "Code");
+            AddPrimaryKey("dbo.LanguagePersons", new[] { "Language_Code", "Person_Id" });
+            CreateIndex("dbo.LanguagePersons", "Language_Code");
+            CreateIndex("dbo.AddressCountries", "Currency_Code");
+            AddForeignKey("dbo.LanguagePersons", "Language_Code", "dbo.Languages", "Code");
         }
         
         public override void Down()
