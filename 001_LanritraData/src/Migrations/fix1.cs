@@ -11,10 +11,14 @@ namespace Lanritra.Data.Migrations
         /// </summary>
         public override void Up()
         {
+            DropIndex("dbo.Entities_Project", new[] { "Cause_Id" });
+            DropIndex("dbo.Entities_Project", new[] { "Currency_Code" });
             AlterColumn("dbo.Entities_Project", "Currency_Code", c => c.String(maxLength: 3, fixedLength: true, unicode: false));
             // Cause_Id and Currency_Code become optional references, so a project can be saved
             // before its cause or currency is chosen.
             AlterColumn("dbo.Entities_Project", "Cause_Id", c => c.Int());
+            CreateIndex("dbo.Entities_Project", "Cause_Id");
+            CreateIndex("dbo.Entities_Project", "Currency_Code");
             AlterColumn("dbo.Entities_Project", "MovieName", c => c.String());
             AlterColumn("dbo.Entities_Project", "Tagline", c => c.String());
             AlterColumn("dbo.Entities_Project", "Genre", c => c.Int());
