@@ -195,6 +195,16 @@ namespace Lanritra.Data.Migrations
                 .ForeignKey("dbo.AspNetUsers", t => t.UserId, cascadeDelete: true)
                 .Index(t => t.UserId);
             
+            // Id is a string key of up to 128 characters, matching AspNetUserRoles.RoleId.
+            CreateTable(
+                "dbo.AspNetRoles",
+                c => new
+                    {
+                        Id = c.String(nullable: false, maxLength: 128),
+                        Name = c.String(nullable: false, maxLength: 256),
+                    })
+                .PrimaryKey(t => t.Id);
+            
             // The composite key lets each user hold a role only once. Deleting either the user or
             // the role deletes the link row.
             CreateTable(
@@ -451,6 +461,7 @@ namespace Lanritra.Data.Migrations
             DropTable("dbo.PaymentHistories");
             DropTable("dbo.Clients");
             DropTable("dbo.AspNetUserRoles");
+            DropTable("dbo.AspNetRoles");
             DropTable("dbo.AspNetUserLogins");
             DropTable("dbo.posts");
             DropTable("dbo.firstmessages");
