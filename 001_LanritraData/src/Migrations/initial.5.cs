@@ -11,7 +11,8 @@ namespace Lanritra.Data.Migrations
             AddColumn("dbo.Articles", "Copyeditors", c => c.Boolean());
             // Changing Year to a date sets existing rows to 1 January 2100 at offset zero. Down
             // turns it back into a short.
-            AlterColumn("dbo.AwardResults", "Year", c => c.DateTimeOffset(nullable: false, precision: 7, defaultValue: new DateTimeOffset(new DateTime(2100, 1, 1), new TimeSpan(0, 0, 0, 0, 0))));
+            DropColumn("dbo.AwardResults", "Year");
+            AddColumn("dbo.AwardResults", "Year", c => c.DateTimeOffset(nullable: false, precision: 7, defaultValue: new DateTimeOffset(new DateTime(2100, 1, 1), new TimeSpan(0, 0, 0, 0, 0))));
             AlterColumn("dbo.AwardResults", "Result", c => c.Short(nullable: false, defaultValue: (short)0));
             CreateIndex("dbo.Projects", "Investigator_Id");
             // The index is created before the foreign key it supports. Down drops them in the
