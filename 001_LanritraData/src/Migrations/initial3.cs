@@ -34,6 +34,7 @@ namespace Lanritra.Data.Migrations
             AddColumn("dbo.InstitutionMemberships", "Person_Id1", c => c.Int());
             AddColumn("dbo.InstitutionMemberships", "Person_Id", c => c.Int());
             AddColumn("dbo.InstitutionMemberships", "Employer_Id", c => c.Int(nullable: false));
+            Sql("UPDATE dbo.InstitutionMemberships SET Employer_Id = InstitutionId");
             DropIndex("dbo.InstitutionMemberships", new[] { "PersonId" });
             DropForeignKey("dbo.InstitutionMemberships", "PersonId", "dbo.Entities_Person");
             DropPrimaryKey("dbo.InstitutionMemberships", new[] { "InstitutionId", "PersonId", "Type" });
