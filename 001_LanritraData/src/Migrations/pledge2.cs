@@ -6,7 +6,9 @@ namespace Lanritra.Data.Migrations
     {
         public override void Up()
         {
+            DropIndex("dbo.PledgeDrives", new[] { "ProfileAsset_Id" });
             AlterColumn("dbo.PledgeDrives", "ProfileAsset_Id", c => c.Int());
+            CreateIndex("dbo.PledgeDrives", "ProfileAsset_Id");
         }
         
         public override void Down()
