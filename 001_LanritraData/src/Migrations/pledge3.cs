@@ -6,7 +6,9 @@ namespace Lanritra.Data.Migrations
     {
         public override void Up()
         {
+            DropIndex("dbo.PledgeLevels", new[] { "ParentLevel_Id" });
             AlterColumn("dbo.PledgeLevels", "ParentLevel_Id", c => c.Int());
+            CreateIndex("dbo.PledgeLevels", "ParentLevel_Id");
         }
         
         public override void Down()
