@@ -12,7 +12,9 @@ namespace Lanritra.Data.Migrations {
             AddColumn("dbo.Pledges", "PledgeDrive_Id", c => c.Int(nullable: false));
             // PledgeLevel_Id becomes optional, so a pledge can belong to a drive without choosing
             // a level.
+            DropIndex("dbo.Pledges", new[] { "PledgeLevel_Id" });
             AlterColumn("dbo.Pledges", "PledgeLevel_Id", c => c.Int());
+            CreateIndex("dbo.Pledges", "PledgeLevel_Id");
             AddForeignKey("dbo.Pledges", "PledgeDrive_Id", "dbo.PledgeDrives", "Id", cascadeDelete: false);
             CreateIndex("dbo.Pledges", "PledgeDrive_Id");
         }
