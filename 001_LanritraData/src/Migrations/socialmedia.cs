@@ -7,7 +7,11 @@ namespace Lanritra.Data.Migrations
         public override void Up()
         {
             // Lets a social media entry exist without a person.
+            DropForeignKey("dbo.SocialMediums", "Person_Id", "dbo.Entities_Person");
+            DropIndex("dbo.SocialMediums", new[] { "Person_Id" });
             AlterColumn("dbo.SocialMediums", "Person_Id", c => c.Int());
+            CreateIndex("dbo.SocialMediums", "Person_Id");
+            AddForeignKey("dbo.SocialMediums", "Person_Id", "dbo.Entities_Person", "Id");
         }
         
         public override void Down()
