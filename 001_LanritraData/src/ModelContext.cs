@@ -275,11 +275,10 @@ namespace Lanritra.Data
                         var entry = err.Entry;
                         if (entry.State == EntityState.Modified) {
                             foreach (var e in err.ValidationErrors) {
-                                // This treats each failing property name as a reference
-                                // navigation. A validation error on a scalar property would make
-                                // Reference throw here.
-                                var refEntity = entry.Reference(e.PropertyName);
-                                if (!refEntity.IsLoaded) {
+                                // Only failing properties that are reference navigations are
+                                // loaded. Scalar properties are skipped.
+                                var refEntity = entry.Member(e.PropertyName) as DbReferenceEntry;
+                                if (refEntity != null && !refEntity.IsLoaded) {
                                     refEntity.Load();
                                     loaded = true;
                                 }
@@ -557,7 +556,7 @@ namespace Lanritra.Data
             // Each whitespace-separated word becomes a quoted prefix term, and all terms must
             // match. For example, "blue sky" becomes "\"blue*\" AND \"sky*\"" for the full-text
             // function.
-            var parts = Regex.Split(query, @"\s+").Where(p => !string.IsNullOrWhiteSpace(p));
+            var parts = Regex.Split(query.Replace("\"", " "), @"\s+").Where(p => !string.IsNullOrWhiteSpace(p));
             query = parts.Select(p => "\"" + p + "*\"").Join(" AND ");
             var parameterName = "query";
 
