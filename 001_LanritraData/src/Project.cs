@@ -181,10 +181,9 @@ namespace Lanritra.Data
         public Person GetCrewPerson(string crewName)
         {
             // This picks the first role with an active hire for the crew name. It then returns the
-            // first person among all of that role's hires, and that hire need not be the active
-            // one. It returns null when no such role exists.
+            // person of that role's first active hire. It returns null when no such role exists.
             return Roles.Where(r => r.Hires.Any(h => h.Role != null && h.Role.Crew != null && h.Role.Crew.Name.Equals(crewName, StringComparison.OrdinalIgnoreCase) && h.Status == RoleHireStatus.Active))
-                .SelectMany(r => r.Hires)
+                .SelectMany(r => r.Hires.Where(h => h.Status == RoleHireStatus.Active))
                 .Select(rh => rh.Person)
                 .FirstOrDefault();
         }
