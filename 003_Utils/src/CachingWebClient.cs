@@ -146,6 +146,7 @@ namespace Utils
 
         public XDocument DownloadXml(string address, NameValueCollection qs = null, TimeSpan? tsCache = null)
         {
+            if (qs != null && qs.Count > 0) address += (address.Contains("?") ? "&" : "?") + qs.ToQueryString();
             var fileName = GetTempPath(address);
             if (!IsCached(fileName, tsCache))
                 DownloadCacheFile(address, fileName);
@@ -156,6 +157,7 @@ namespace Utils
         public System.Xml.XmlDocument DownloadXmlDocument(string address, NameValueCollection qs = null,
             TimeSpan? tsCache = null)
         {
+            if (qs != null && qs.Count > 0) address += (address.Contains("?") ? "&" : "?") + qs.ToQueryString();
             var fileName = GetTempPath(address);
             if (!IsCached(fileName, tsCache))
                 DownloadCacheFile(address, fileName);
@@ -170,6 +172,7 @@ namespace Utils
 
         public HtmlDocument DownloadWebPage(string address, NameValueCollection qs = null, TimeSpan? tsCache = null)
         {
+            if (qs != null && qs.Count > 0) address += (address.Contains("?") ? "&" : "?") + qs.ToQueryString();
             var fileName = GetTempPath(address);
             if (!IsCached(fileName, tsCache))
                 DownloadCacheFile(address, fileName);
