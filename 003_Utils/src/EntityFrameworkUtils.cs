@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
@@ -17,7 +18,7 @@ namespace Utils
 		/// Filled once per entity type on first use; later calls for the same type reuse the stored
 		/// list of property names.
 		/// </summary>
-		private static readonly Dictionary<Type, IEnumerable<string>> _mapRequiredEntityProps = new Dictionary<Type, IEnumerable<string>>();
+		private static readonly ConcurrentDictionary<Type, IEnumerable<string>> _mapRequiredEntityProps = new ConcurrentDictionary<Type, IEnumerable<string>>();
 
 		public static DbQuery<T> IncludeRequired<T>(this DbQuery<T> @this)
 		{
