@@ -56,8 +56,11 @@ namespace Utils
             }
             set
             {
+                var existed = _dict.ContainsKey(key);
                 _dict[key] = value;
-                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, key, null));
+                OnCollectionChanged(existed
+                    ? new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, key, null)
+                    : new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, key));
             }
         }
 
