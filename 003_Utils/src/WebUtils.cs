@@ -99,7 +99,8 @@ namespace Utils
 
         public static Uri GetRedirect(Uri uri)
         {
-            return new Uri(GetRedirect(uri.ToString()));
+            var redirect = GetRedirect(uri.ToString());
+            return redirect == null ? null : new Uri(redirect);
         }
 
         public static string GetRedirect(string uri)
