@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
@@ -177,8 +178,8 @@ namespace Utils
             return ((MemberExpression)func.Body).Member as PropertyInfo;
         }
 
-        private static readonly Dictionary<PropertyInfo, Func<object, object>> __mapPropertyGetters = new Dictionary<PropertyInfo, Func<object, object>>();
-        private static readonly Dictionary<PropertyInfo, Action<object, object>> __mapPropertySetters = new Dictionary<PropertyInfo, Action<object, object>>();
+        private static readonly ConcurrentDictionary<PropertyInfo, Func<object, object>> __mapPropertyGetters = new ConcurrentDictionary<PropertyInfo, Func<object, object>>();
+        private static readonly ConcurrentDictionary<PropertyInfo, Action<object, object>> __mapPropertySetters = new ConcurrentDictionary<PropertyInfo, Action<object, object>>();
 
         public static Func<object, object> GetGetter(this PropertyInfo propertyInfo)
         {
