@@ -59,8 +59,9 @@ namespace Tests.Data
             Assert.Equal(15m, service.CalculateAmount());
         }
 
-        // An invoice is open, pending (an open invoice with a pending payment) or closed; the
-        // service reads its invoices through these states.
+        // An invoice is open, pending (an open invoice with a pending payment) or closed, and
+        // successfully paid when closed with a succeeded payment; the service reads its invoices
+        // through these states.
         [Fact]
         public void InvoiceStates()
         {
@@ -73,6 +74,10 @@ namespace Tests.Data
             Assert.Equal((true, false, false), (open.IsOpen(), open.IsPending(), open.IsClosed()));
             Assert.Equal((false, true, false), (pending.IsOpen(), pending.IsPending(), pending.IsClosed()));
             Assert.Equal((false, false, true), (closed.IsOpen(), closed.IsPending(), closed.IsClosed()));
+            var paid = new Invoice { DateClosed = DateTimeOffset.Now };
+            paid.Payments.Add(new Payment { Status = PaymentStatus.Succeeded });
+            var isSuccessfullyPaid = Invoice.IsSuccessfullyPaidExpr.Compile();
+            Assert.Equal((false, false, true), (isSuccessfullyPaid(pending), isSuccessfullyPaid(closed), isSuccessfullyPaid(paid)));
 
             var service = new StorageService();
             Assert.True(service.AllInvoiceClosed());

@@ -31,6 +31,21 @@ namespace Tests.Data
             Assert.Null(planned.Duration_Min);
         }
 
+        // A project's crew person is the active hire on the role of that crew position.
+        [Fact]
+        public void GetCrewPersonTakesTheActiveHire()
+        {
+            var project = new Project();
+            var role = new Role { Project = project, Crew = new CrewPosition { Name = "Gaffer" } };
+            var active = new Person();
+            role.Hires.Add(new RoleHire { Role = role, Person = new Person(), Status = RoleHireStatus.Deleted });
+            role.Hires.Add(new RoleHire { Role = role, Person = active, Status = RoleHireStatus.Active });
+            project.Roles.Add(role);
+
+            Assert.Same(active, project.GetCrewPerson("gaffer"));
+            Assert.Null(project.GetCrewPerson("Grip"));
+        }
+
         // SetName splits off the last word, or everything from a surname prefix on; GetName joins trimmed parts.
         [Fact]
         public void SetNameSplitsAtSurnamePrefixOrLastWord()

@@ -17,6 +17,7 @@ namespace Tests.Data
             public string Name;
             public object City;
             public string Key;
+            public int? Year;
         }
 
         [Fact]
@@ -42,10 +43,10 @@ namespace Tests.Data
         }
 
         [Fact]
-        public void FindersMatchOnKeyAndSameUniqueReferenceAndFirstFinderWins()
+        public void FindersMatchOnKeyAndSameUniqueReferenceOrValueAndFirstFinderWins()
         {
             object city = new object();
-            var anna = new Item {Name = "Anna", City = city};
+            var anna = new Item {Name = "Anna", City = city, Year = 2001};
             var bo1 = new Item {Name = "Bo", City = city};
             var bo2 = new Item {Name = "Bo", City = city};
             var keyed = new Item {Name = "Cy", City = new object(), Key = "k1"};
@@ -63,6 +64,11 @@ namespace Tests.Data
             // the key finder answers first, whatever the name says
             Assert.True(finders.TryGetValue(new Item {Name = "Anna", City = city, Key = keyed.Key}, out found));
             Assert.Same(keyed, found);
+
+            // a value-type unique part matches by value
+            var byYear = new EntityFinders<Item>(new List<Item> {anna}, EntityFinder.Create<Item, string, int?>(i => i.Name, i => i.Year));
+            Assert.True(byYear.TryGetValue(new Item {Name = "Anna", Year = 2001}, out found));
+            Assert.Same(anna, found);
         }
 
         [Fact]

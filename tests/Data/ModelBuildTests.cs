@@ -1,3 +1,4 @@
+using System;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using System.IO;
@@ -19,6 +20,20 @@ namespace Tests.Data
                 AssertModelHoldsEverySet(db);
             using (var db = new EntityContext())
                 AssertModelHoldsEverySet(db);
+        }
+
+        // SaveChanges loads a failing reference and saves again; a failing scalar property is
+        // reported at once, with the entity and property named.
+        [Fact]
+        public void SaveChangesReportsValidationErrors()
+        {
+            using (var db = new ModelContext())
+            {
+                var role = new MembershipRole { RoleId = 1, RoleName = "admin" };
+                db.MembershipRoles.Attach(role);
+                role.RoleName = null;
+                Assert.Contains("\"MembershipRole.RoleName\"", Assert.Throws<Exception>(() => db.SaveChanges()).Message);
+            }
         }
 
         static void AssertModelHoldsEverySet(DbContext db)

@@ -36,7 +36,7 @@ namespace Tests.Data
             }
         }
 
-        // Full-text search becomes prefix terms joined by AND in the store function; an empty query is refused.
+        // Full-text search becomes prefix terms joined by AND in the store function, its double quotes dropped; an empty query is refused.
         [Fact]
         public void FullTextSearchOfEntitiesAndCollections()
         {
@@ -45,6 +45,7 @@ namespace Tests.Data
                 var search = (ObjectQuery<EntitiesSearchResult>)db.spSearchEntities(" blue  sky ");
                 Assert.Equal("\"blue*\" AND \"sky*\"", search.Parameters["query"].Value);
                 Assert.Contains("[dbo].[spSearchEntities](@query)", search.ToTraceString());
+                Assert.Equal("\"blue*\" AND \"sky*\"", ((ObjectQuery<EntitiesSearchResult>)db.spSearchEntities("blue \"sky\"")).Parameters["query"].Value);
 
                 var user = Make.User(7);
                 var sql = db.QueryEntitites(user, "blue", new[] { EntityType.Project }, mystuff: true).ToString();

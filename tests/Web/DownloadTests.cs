@@ -22,7 +22,7 @@ namespace Tests.Web
             var request = ctx.Request;
             string strName;
             using (var r = new StreamReader(request.InputStream))
-                strName = HttpUtility.ParseQueryString(r.ReadToEnd())["name"];
+                strName = HttpUtility.ParseQueryString(r.ReadToEnd())["name"] ?? request.QueryString["name"];
             switch (request.Url.AbsolutePath)
             {
                 case "/echo.txt":
@@ -69,11 +69,12 @@ namespace Tests.Web
 
                 Assert.Equal(server.Url + "page.html", WebUtils.GetRedirect(server.Url + "redirect"));
                 Assert.Null(WebUtils.GetRedirect(server.Url + "page.html"));
+                Assert.Null(WebUtils.GetRedirect(new Uri(server.Url + "page.html")));
             }
         }
 
         [Fact]
-        public void CachingWebClientPostsFormsAndExtendedWebClientSendsIfModifiedSince()
+        public void CachingWebClientPostsFormsAndQueriesAndExtendedWebClientSendsIfModifiedSince()
         {
             using (var server = new LocalServer(Answer))
             using (var wc = new CachingWebClient())
@@ -81,6 +82,7 @@ namespace Tests.Web
             {
                 using (var r = new StreamReader(wc.StreamPost(new Uri(server.Url + "echo.txt"), _form)))
                     Assert.Equal("POST a & b", r.ReadToEnd());
+                Assert.Equal("a & b", wc.DownloadXml(server.Url + "echo.xml", _form).Root.Value);
 
                 ewc.IfModifiedSince = _dtModified.AddDays(-1);
                 Assert.Equal("fresh", ewc.DownloadString(server.Url + "dated"));
