@@ -25,7 +25,7 @@ namespace Tests.Data
         {
             List<string> rgIds = new DbMigrator(new Configuration()).GetLocalMigrations().ToList();
 
-            // initial.3.cs has no metadata (an EntityContext step): the list starts at initial2.
+            // initial.EntityContextTables.cs has no metadata (an EntityContext step): the list starts at initial2.
             Assert.Equal(181, rgIds.Count);
             Assert.Equal(rgIds.OrderBy(s => s, StringComparer.Ordinal), rgIds);
             Assert.Equal("201302212037458_initial2", rgIds[0]);
