@@ -43,13 +43,13 @@ namespace Lanritra.Data
                     case PaymentMethodType.BankAccount:
                         // The cast relies on Type matching the runtime subclass; a mismatch throws
                         // InvalidCastException.
-                        var pm1 = (BankAccount)(object)this;
+                        var pm1 = (BankAccount)this;
                         return string.Format("{0} ending in {1}", pm1.BankName, pm1.Last4);
                     case PaymentMethodType.Card:
-                        var pm2 = (Card)(object)this;
+                        var pm2 = (Card)this;
                         return string.Format("{0} ending in {1}", pm2.Brand, pm2.Last4);
                     case PaymentMethodType.ReceivingAccount:
-                        var pm3 = (ReceivingAccount)(object)this;
+                        var pm3 = (ReceivingAccount)this;
                         return string.Format("{0} ending in {1}", pm3.BankName, pm3.Last4);
                     default: return Name;
                 }
