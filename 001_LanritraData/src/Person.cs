@@ -184,13 +184,13 @@ namespace Lanritra.Data {
 	
 				// The first word is skipped so a given name that happens to be a prefix (e.g.
 				// "Van") is never treated as the start of the surname.
-				var wtf = nameWords.Skip(1).Intersect(Prefixes, StringComparer.OrdinalIgnoreCase);
-				if (wtf.Any()) {
+				var surnamePrefixes = nameWords.Skip(1).Intersect(Prefixes, StringComparer.OrdinalIgnoreCase);
+				if (surnamePrefixes.Any()) {
 					// deal with 'Van Rossum', 'Da Silve', 'St Charles'...
-					var wtfIndex = nameWords.Skip(1).ToList().FindIndex(n => n.ToLower() == wtf.First().ToLower()) + 1;
+					var prefixIndex = nameWords.Skip(1).ToList().FindIndex(n => n.ToLower() == surnamePrefixes.First().ToLower()) + 1;
 	
-					nameFirst = String.Join(" ", nameWords, 0, wtfIndex);
-					nameLast = String.Join(" ", nameWords, wtfIndex, nameWords.Length - wtfIndex);
+					nameFirst = String.Join(" ", nameWords, 0, prefixIndex);
+					nameLast = String.Join(" ", nameWords, prefixIndex, nameWords.Length - prefixIndex);
 				} else {
 					// With no prefix, only the final word becomes the last name: "Mary Jane Smith"
 					// gives "Mary Jane" and "Smith".

@@ -296,7 +296,7 @@ namespace Lanritra.Data.Migrations
 
                 var rgCSV = new Regex(@"(?<!\\),");
                 var rgHtml = new Regex(@"(""[^;]*""|[^;]*)[;\n]", RegexOptions.Compiled);
-                var reSymbol = new Regex("\r\n<tr[^>]*class=\"row[12]\"[^>]*>\r\n(?:\r\n<td[^>]*>\r\n\t(?:\r\n\t\t(?<foo>) </td>\r\n\t\t|\r\n\t\t(?<foo> (?: .(?!</td>) )+ . ) </td>\r\n\t)\r\n)*\r\n</tr>\r\n", RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace);
+                var reSymbol = new Regex("\r\n<tr[^>]*class=\"row[12]\"[^>]*>\r\n(?:\r\n<td[^>]*>\r\n\t(?:\r\n\t\t(?<cell>) </td>\r\n\t\t|\r\n\t\t(?<cell> (?: .(?!</td>) )+ . ) </td>\r\n\t)\r\n)*\r\n</tr>\r\n", RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace);
 
                 // continents
 
@@ -334,9 +334,9 @@ namespace Lanritra.Data.Migrations
                 string strHTMLXE = webClient.DownloadString(strUrlXE, strPathXE, _tsCache);
 
                 MatchCollection rgXEMatches = reSymbol.Matches(strHTMLXE);
-                IEnumerable<Group> rgXESymbols = rgXEMatches.Cast<Match>().Where(m => m.Success && m.Groups.Count == 2 && m.Groups["foo"].Success).Select(m => m.Groups["foo"]);
+                IEnumerable<Group> rgXESymbols = rgXEMatches.Cast<Match>().Where(m => m.Success && m.Groups.Count == 2 && m.Groups["cell"].Success).Select(m => m.Groups["cell"]);
 
-                // The symbol regex captures each table cell in group "foo". Capture 1 is taken as
+                // The symbol regex captures each table cell in group "cell". Capture 1 is taken as
                 // the currency code and capture 3 as its symbol. Only three-letter codes are kept,
                 // and the first symbol wins for each code.
                 Dictionary<string, string> mapCurrencySymbols = rgXESymbols.GroupBy(g => g.Captures[1].Value, g => HttpUtility.HtmlDecode(g.Captures[3].Value), StringComparer.InvariantCultureIgnoreCase).Where(g => !string.IsNullOrEmpty(g.Key) && g.Key.Length == 3).ToDictionary(g => g.Key, g => g.First(), StringComparer.InvariantCultureIgnoreCase);
