@@ -90,6 +90,12 @@ namespace Utils
             return result.Left(259);
         }
 
+        private static string WithQuery(string address, NameValueCollection qs)
+        {
+            if (qs == null || qs.Count == 0) return address;
+            return address + (address.Contains("?") ? "&" : "?") + qs.ToQueryString();
+        }
+
         public string DownloadFile(string address, string fileName = null, TimeSpan? tsCache = null)
         {
             if (fileName == null) fileName = GetTempPath(address);
@@ -146,7 +152,7 @@ namespace Utils
 
         public XDocument DownloadXml(string address, NameValueCollection qs = null, TimeSpan? tsCache = null)
         {
-            if (qs != null && qs.Count > 0) address += (address.Contains("?") ? "&" : "?") + qs.ToQueryString();
+            address = WithQuery(address, qs);
             var fileName = GetTempPath(address);
             if (!IsCached(fileName, tsCache))
                 DownloadCacheFile(address, fileName);
@@ -157,7 +163,7 @@ namespace Utils
         public System.Xml.XmlDocument DownloadXmlDocument(string address, NameValueCollection qs = null,
             TimeSpan? tsCache = null)
         {
-            if (qs != null && qs.Count > 0) address += (address.Contains("?") ? "&" : "?") + qs.ToQueryString();
+            address = WithQuery(address, qs);
             var fileName = GetTempPath(address);
             if (!IsCached(fileName, tsCache))
                 DownloadCacheFile(address, fileName);
@@ -172,7 +178,7 @@ namespace Utils
 
         public HtmlDocument DownloadWebPage(string address, NameValueCollection qs = null, TimeSpan? tsCache = null)
         {
-            if (qs != null && qs.Count > 0) address += (address.Contains("?") ? "&" : "?") + qs.ToQueryString();
+            address = WithQuery(address, qs);
             var fileName = GetTempPath(address);
             if (!IsCached(fileName, tsCache))
                 DownloadCacheFile(address, fileName);
