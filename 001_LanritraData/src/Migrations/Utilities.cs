@@ -154,9 +154,9 @@ namespace Lanritra.Data.Migrations
 
 			Debug.Assert(target.Count > 0);
 			var keyUnique = _funcUnique(keyItem);
-			// For reference types uniqueness is by reference, not Equals, so two equal strings that are distinct
-			// instances do not match; value types compare by value; a null unique part matches only items whose unique part is
-			// also null.
+			// For reference types uniqueness is by reference, not Equals, so two equal strings
+			// that are distinct instances do not match; value types compare by value. A null
+			// unique part matches only items whose unique part is also null.
 			var list = (keyUnique == null ? target.Where(i => _funcUnique(i) == null) : target.Where(i => typeof(TUnique).IsValueType ? EqualityComparer<TUnique>.Default.Equals(keyUnique, _funcUnique(i)) : ReferenceEquals(keyUnique, _funcUnique(i)))).ToList();
 			switch (list.Count)
 			{
