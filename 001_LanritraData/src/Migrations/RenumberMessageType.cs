@@ -11,7 +11,7 @@ namespace Lanritra.Data.Migrations
     public partial class RenumberMessageType : DbMigration
     {
 		/// <summary>
-		/// Moves the sub-type in Type from the top byte to bits 16 and up, keeping the low 24 bits.
+		/// Moves the sub-type in Type from the top byte to bits 16 and up, keeping the low 16 bits.
 		/// For example, 0x03000005 becomes 0x00030005.
 		/// </summary>
 		public override void Up() {
@@ -43,9 +43,9 @@ namespace Lanritra.Data.Migrations
 						int oldType = change.Value;
 						// An arithmetic shift, so a negative Type stays negative in the sub-type.
 						int subType = oldType >> 24;
-						// Bits 16 to 23 of the value overlap the sub-type after the shift, so the
-						// two combine with OR.
-						int valType = oldType & 0x00FFFFFF;
+						// Bits 16 to 23 of the value would overlap the sub-type after the shift, so
+						// only the low 16 bits are kept, as Down keeps them.
+						int valType = oldType & 0x0000FFFF;
 						int type = subType << 16 | valType;
 
 						idParameter.Value = id;
