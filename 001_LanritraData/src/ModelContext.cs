@@ -654,9 +654,10 @@ namespace Lanritra.Data
 
             if (!string.IsNullOrWhiteSpace(substr)) {
                 var entities = spSearchEntities(substr);
-                // Collections are joined against the entity search results by id. A collection
-                // only matches when its id equals a KEY returned by spSearchEntities.
-                q = q.Join(entities, en => en.Id, s => s.KEY, (en, s) => new { en, RANK = s.RANK })
+                // A collection matches when the search matched one of its entities, and the best
+                // rank among them orders it.
+                q = q.Select(en => new { en, RANK = en.Entities.Join(entities, ce => ce.EntityId, s => s.KEY, (ce, s) => (int?)s.RANK).Max() })
+                     .Where(a => a.RANK != null)
                      .OrderByDescending(a => a.RANK)
                      .ThenByDescending(o => o.en.DateCreated)
                      .Select(a => a.en);

@@ -36,7 +36,8 @@ namespace Tests.Data
             }
         }
 
-        // Full-text search becomes prefix terms joined by AND in the store function, its double quotes dropped; an empty query is refused.
+        // Full-text search becomes prefix terms joined by AND in the store function, its double quotes dropped; an empty query is refused;
+        // a collection matches through its entities.
         [Fact]
         public void FullTextSearchOfEntitiesAndCollections()
         {
@@ -61,6 +62,8 @@ namespace Tests.Data
                 sql = db.QueryCollections(user, "blue", new[] { CollectionType.Image }, mystuff: true).ToString();
                 Assert.Contains("[dbo].[spSearchEntities](@query)", sql);
                 Assert.Contains("[Creator_Id] = @p__linq__", sql);
+                Assert.Contains("[CollectionEntities] AS [Extent2]", sql);
+                Assert.Contains("[Extent2].[EntityId] = [Extent3].[KEY]", sql);
 
                 Assert.Throws<ArgumentException>(() => db.spSearchEntities(" "));
                 Assert.Throws<Exception>(() => db.QueryEntitites(user, null, new[] { (EntityType)9 }));
