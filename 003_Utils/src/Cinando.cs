@@ -236,6 +236,7 @@ namespace Utils
         public static CompanyDetails GetCompanyDetails(int companyId)
         {
             string strCompanyUrl = GetCompanyUrl(companyId);
+            if (strCompanyUrl == null) return null;
             using (var wc = GetScraper())
             {
                 var doc = wc.DownloadWebPage(CinandoUrl + strCompanyUrl + "/Detail", null, TimeSpan.FromDays(1));

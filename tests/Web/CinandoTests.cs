@@ -94,6 +94,7 @@ namespace Tests.Web
             Assert.Equal("+1 323 555 0101", company.Fax);
             Assert.Equal("http://sunset.example", company.WebSite);
             Assert.Equal("http://cinando.com/img/company/42.jpg", company.LogoUrl);
+            Assert.Null(Cinando.GetCompanyDetails(99));
 
             var people = Cinando.SearchPeople(42).ToList();
             Assert.Equal(new[] { "Ana Moreau", "Tom Reyes" }, people.Select(p => p.Name));
