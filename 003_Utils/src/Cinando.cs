@@ -491,7 +491,8 @@ namespace Utils
                 var cook = cookies["ASP.NET_SessionId"];
                 if (cook != null)
                 {
-                    if (cook.Expires < DateTime.UtcNow.AddMinutes(-5))
+                    // A session cookie has no expiry; Expires is local time.
+                    if (cook.Expires == DateTime.MinValue || cook.Expires > DateTime.Now.AddMinutes(5))
                     {
                         wc.Cookies.Add(cookies);
                         return wc;

@@ -3,7 +3,7 @@
 // API: checks the key the caller sends (AES-CBC of "key|ddMMyyyyHHmmss" UTC, with the key and IV the caller holds)
 // and the partner, then answers 0-GetAccountCrypto, 0-GetAccountBycAccount, 1-searchFilms and 1-GetFilmDetails in XML.
 // Site: the login page and its form, the company search page (country list), company detail pages and the people
-// search (JSON); all but the login page need the session cookie that the login sets.
+// search (JSON); all but the login page need the session cookie that the login sets (kept a day with RememberMe).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -29,6 +29,9 @@ namespace Stubs.Cinando
         private readonly string _strKey, _strIV, _strPartner;
         private readonly HashSet<string> _setTokens = new HashSet<string>();
         private readonly HashSet<string> _setSessions = new HashSet<string>();
+
+        /// <summary>How many times the site's login form was answered with a new session.</summary>
+        public int Logins { get; private set; }
 
         /// <summary>Serves strUrl (http://127.0.0.1:port) from the data file until disposed.</summary>
         public CinandoServer(string strUrl, string strDataFile, string strKey, string strIV, string strPartner)
@@ -89,7 +92,10 @@ namespace Stubs.Cinando
                 {
                     string strSession = Guid.NewGuid().ToString("N");
                     _setSessions.Add(strSession);
-                    ctx.Response.SetCookie(new Cookie("ASP.NET_SessionId", strSession, "/"));
+                    Logins++;
+                    // Written by hand: Mono's HttpListener leaves a cookie's expiry out of the header.
+                    ctx.Response.AppendHeader("Set-Cookie", "ASP.NET_SessionId=" + strSession + "; path=/" +
+                        (form["RememberMe"] == "true" ? "; expires=" + DateTime.UtcNow.AddDays(1).ToString("R") : ""));
                     return "<html><body><p class=\"welcome\">Signed in</p></body></html>";
                 }
                 string strToken = Guid.NewGuid().ToString("N");

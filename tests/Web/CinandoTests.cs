@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using Stubs.Cinando;
@@ -13,9 +15,16 @@ namespace Tests.Web
     [Collection(AppSettingsReaders.Name)]
     public class CinandoTests : IClassFixture<CinandoTests.StandIn>
     {
+        private readonly StandIn _standIn;
+
+        public CinandoTests(StandIn standIn)
+        {
+            _standIn = standIn;
+        }
+
         public sealed class StandIn : IDisposable
         {
-            private readonly CinandoServer _server;
+            internal readonly CinandoServer _server;
 
             public StandIn()
             {
@@ -103,6 +112,21 @@ namespace Tests.Web
             Assert.All(people, p => Assert.Equal(42, p.CompanyId));
             Assert.Equal(9001, people[0].Id);
             Assert.Equal("ana@sunset.example", people[0].Email);
+        }
+
+        // The scraper signs in again only when its session cookie is about to expire.
+        [Fact]
+        public void ScraperKeepsItsSessionUntilTheCookieExpires()
+        {
+            Cinando.SearchPeople(42).ToList();
+            int logins = _standIn._server.Logins;
+            Assert.Equal(2, Cinando.SearchPeople(42).Count());
+            Assert.Equal(logins, _standIn._server.Logins);
+
+            var cookies = (CookieCollection)typeof(Cinando).GetField("_cookies", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            cookies["ASP.NET_SessionId"].Expires = DateTime.Now.AddMinutes(1);
+            Assert.Equal(2, Cinando.SearchPeople(42).Count());
+            Assert.Equal(logins + 1, _standIn._server.Logins);
         }
 
         [Fact]
