@@ -60,9 +60,16 @@ namespace Utils
             return StringUtils.CleanBase64(@this) == HashParams(args);
         }
 
+        /// <summary>
+        /// An HMAC keyed with the machine's validation key, so that no token can be made without it.
+        /// </summary>
         public static string HashParams(params object[] args)
         {
-            return ToBase64Hash(string.Join("|", args));
+#pragma warning disable 618 // Encode, unlike Protect, gives the same key bytes on every call.
+            var key = MachineKey.Encode(Encoding.UTF8.GetBytes(__strProptectionPurpose), MachineKeyProtection.Validation);
+#pragma warning restore 618
+            using (var hmac = new HMACSHA1(Encoding.ASCII.GetBytes(key)))
+                return StringUtils.ToBase64String(hmac.ComputeHash(string.Join("|", args)));
         }
 
         public static string HexStringToBase64String(string str)

@@ -1,3 +1,4 @@
+using System.Linq;
 using Utils;
 using Xunit;
 
@@ -15,15 +16,17 @@ namespace Tests.Utils
         }
 
         [Fact]
-        public void VerifyParamsAcceptsTheHashEvenWithPlusReadBackAsSpace()
+        public void VerifyParamsAcceptsOnlyTheKeyedHashEvenWithPlusReadBackAsSpace()
         {
-            // "b|7" hashes to a value holding a '+', which a query string turns into a space.
-            string strHash = Security.HashParams("b", 7);
-            Assert.Contains("+", strHash);
-            Assert.True(strHash.VerifyParams("b", 7));
-            Assert.True(strHash.Replace('+', ' ').VerifyParams("b", 7));
-            Assert.False(strHash.VerifyParams("b", 8));
-            Assert.False("".VerifyParams("b", 7));
+            // The key changes with the machine: take a value whose hash holds a '+', which a query string turns into a space.
+            int i = Enumerable.Range(0, 1000).First(n => Security.HashParams("b", n).Contains("+"));
+            string strHash = Security.HashParams("b", i);
+            Assert.True(strHash.VerifyParams("b", i));
+            Assert.True(strHash.Replace('+', ' ').VerifyParams("b", i));
+            Assert.False(strHash.VerifyParams("b", i + 1));
+            Assert.False("".VerifyParams("b", i));
+            // A plain hash of the values, which anyone can make, is no token.
+            Assert.False(Security.ToBase64Hash("b|" + i).VerifyParams("b", i));
         }
 
         [Fact]
